@@ -67,14 +67,14 @@ namespace ET_2217H_AI_Log
                     Thread.Sleep(100);
                     // The read-back value overwrites enable, so the next channel is set to
                     // whatever this channel reported.
-                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.AI_Enable, (Int16)channel, out enable);
+                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.AI_Enable, (Int16)channel, ref enable);
                     Thread.Sleep(100);
 
                     Config.HS_SetConfig(handle, (Int16)Conf_GetSet.Input_Mode, (Int16)channel, (int)inputmode);
                     Thread.Sleep(100);
                     // Likewise, inputmode becomes the value read back and is used for the next
                     // channel.
-                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.Input_Mode, (Int16)channel, out inputmode);
+                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.Input_Mode, (Int16)channel, ref inputmode);
                     Thread.Sleep(100);
 
                     Console.WriteLine("[ch" + channel + "] Enable = " + enable + " , Type = " + inputmode);
@@ -98,7 +98,7 @@ namespace ET_2217H_AI_Log
                 Console.WriteLine("Press 'Q' to stop capturing data");
                 while (!QuitLoop)
                 {
-                    is_started = HSIO.HS_GetTotalSamplingStatus(handle, out data_count, out state);
+                    is_started = HSIO.HS_GetTotalSamplingStatus(handle, ref data_count, ref state);
 
                     // The carriage return keeps the running count on one console line.
                     Console.Write(data_count + "\r");
@@ -155,8 +155,8 @@ namespace ET_2217H_AI_Log
 
                 for (int file_index = 0; file_index < n_fileNum; file_index++)
                 {
-                    IntPtr file_handle = DATALOG.HS_LogFile_Open_byIndex(file_index, out stringpathname);
-                    DATALOG.HS_GetLogFile_AIScanSampleInfo(file_handle, out n_SampleCount, out n_SamplingDateTime, out n_LogPath);
+                    IntPtr file_handle = DATALOG.HS_LogFile_Open_byIndex(file_index, ref stringpathname);
+                    DATALOG.HS_GetLogFile_AIScanSampleInfo(file_handle, ref n_SampleCount, ref n_SamplingDateTime, ref n_LogPath);
 
                     Console.WriteLine("Open file : " + stringpathname);
 

@@ -61,10 +61,10 @@ namespace Analog_Input_Scan
                 Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice).ToString());
 
                 //set scan param
-                HSIO.HS_SetAIScanParam(hDevice, ChCount, nGain, TriggerSource, SampleRate, packageCountHex, TriggerMode, TriggerLevel, Overwrite);
+                HSIO.HS_SetAIScanParam(hDevice, ChCount, nGain, TriggerSource, SampleRate, packageCountHex, TriggerMode, TriggerLevel);
                 // Reading the parameters back shows the values the module actually holds, which
                 // are printed below, and replaces the local ones.
-                HSIO.HS_GetAIScanParam(hDevice, ref ChCount, ref nGain, ref TriggerSource, ref SampleRate, ref packageCountHex, ref TriggerMode, ref TriggerLevel, ref Overwrite);
+                HSIO.HS_GetAIScanParam(hDevice, ref ChCount, ref nGain, ref TriggerSource, ref SampleRate, ref packageCountHex, ref TriggerMode, ref TriggerLevel);
                 Console.WriteLine("Ch=" + ChCount + ",Gain=" + nGain + ",TrigMode=" + TriggerSource 
                                         + ",sampleRate=" + SampleRate + ",targetCnt=" + packageCountHex);
 
