@@ -178,7 +178,7 @@ namespace HSDAQNet
         /// and trims it.
         /// </summary>
         [DllImport("HSDAQ.dll", EntryPoint = "HS_GetErrorMessage")]
-        public static extern void GetErrorMessage(UInt32 dwMessageID, string lpBuffer);
+        public static extern void GetErrorMessage(UInt32 dwMessageID, System.Text.StringBuilder lpBuffer);
         [DllImport("HSDAQ.dll", EntryPoint = "HS_GetLastError")]
         public static extern UInt32 GetLastError();
         [DllImport("HSDAQ.dll", EntryPoint = "HS_SetLastError")]
@@ -188,13 +188,12 @@ namespace HSDAQNet
 
         public static string GetErrorMessage(uint dwMessageID)
         {
-            // A fixed 512-character string is created and passed as the message buffer for the
-            // native call.
-            string str = new string(' ', 512);
+            // A 512-character buffer is passed for the native call to write the message into.
+            System.Text.StringBuilder str = new System.Text.StringBuilder(512);
             GetErrorMessage(dwMessageID, str);
             // Keeps only the text before the first NUL, so padding after the terminator is
             // dropped.
-            return str.Split('\0')[0].ToString();
+            return str.ToString().Split('\0')[0];
         }
     }
 }

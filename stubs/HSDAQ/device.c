@@ -163,6 +163,8 @@ void unit_power_on(unit_t *u)
     u->do_reg = 0;
     memset(u->cfg_val, 0, sizeof u->cfg_val);
     memset(u->cfg_str, 0, sizeof u->cfg_str);
+    set_config(u, 5, 0, 50);        /* RMS base frequency (Hz) */
+    for (int ch = 0; ch < AI_CHANNELS; ch++) set_config(u, 6, ch, 1000);   /* RMS gain, 1000 = x1 */
     u->enc_mode = u->enc_lpf = u->enc_xor = 0;
     u->enc_t0 = now_s();
     for (int i = 0; i < COUNTERS; i++) { u->cnt_mode[i] = u->cnt_init[i] = 0; u->cnt_t0[i] = u->enc_t0; }

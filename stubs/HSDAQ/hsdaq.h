@@ -119,6 +119,7 @@ unit_t *find_unit(void *handle);    /* sets HS_ERR_INVALID_HANDLE_VALUE when not
 void *add_object(void *object);
 void remove_object(void *handle);
 void unit_power_on(unit_t *u);
+void set_config(unit_t *u, int type, int param, int value);
 void wide_to_utf8(const uint16_t *w, char *out, size_t size);
 void utf8_to_wide(const char *s, uint16_t *out, size_t units);
 
@@ -128,6 +129,10 @@ double full_scale(int gain);
 uint16_t volts_to_raw(const uint16_t *gainval, const int16_t *offset, int ch, int gain, double volts);
 double raw_to_volts(const uint16_t *gainval, const int16_t *offset, int ch, int gain, int raw);
 double signal_at(const unit_t *u, int ch, double t);
+const uint16_t *unit_gains(void);
+const int16_t *unit_offsets(void);
+uint32_t counter_at(const unit_t *u, int ch, double t);
+uint32_t dicnt_at(const unit_t *u, int ch);
 
 /* Trig input */
 uint64_t trig_pulses(const unit_t *u, double a, double b);

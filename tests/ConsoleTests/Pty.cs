@@ -20,7 +20,7 @@ namespace ConsoleTests
         public Pty(string program, string folder = null, params string[] env)
         {
             Folder = folder ?? Repo.TempFolder();
-            string exe = Path.Combine(Repo.Root, program, "bin", Repo.Configuration, "net10.0", program);
+            string exe = Path.Combine(Repo.Root, program, "bin", Repo.Configuration, "net10.0", Path.GetFileName(program));
             if (!File.Exists(exe)) throw new FileNotFoundException("build the solution first", exe);
             var info = new ProcessStartInfo("script", $"-qfec \"'{exe}'\" /dev/null")
             {

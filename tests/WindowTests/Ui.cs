@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -8,6 +9,20 @@ namespace WindowTests
 {
     static class Ui
     {
+        [DllImport("libc")]
+        static extern int setenv(string name, string value, int overwrite);
+
+        [DllImport("libc")]
+        static extern int unsetenv(string name);
+
+        /// <summary>Wires the simulated unit's inputs (name, value pairs) for the next connection.</summary>
+        public static void Wire(params string[] env)
+        {
+            foreach (string name in new[] { "HSDAQ_AI", "HSDAQ_DI", "HSDAQ_PULSE_HZ", "HSDAQ_TRIG_MS", "HSDAQ_SD" })
+                unsetenv(name);
+            for (int i = 0; i + 1 < env.Length; i += 2) setenv(env[i], env[i + 1], 1);
+        }
+
         /// <summary>Runs a test body on an STA thread of its own, as a window program's Main does.</summary>
         public static void Run(Action body)
         {
