@@ -150,9 +150,13 @@ int HS_Device_Release(void *h)
 {
     pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    if (u) remove_object(h);
     pthread_mutex_unlock(&g_lock);
     if (!u) return 0;
+    scan_stop(u);
+    pthread_mutex_lock(&g_lock);
+    remove_object(h);
+    pthread_mutex_unlock(&g_lock);
+    scan_free(u);
     free(u);
     return 1;
 }
@@ -171,6 +175,8 @@ void unit_power_on(unit_t *u)
     for (int i = 0; i < DI_COUNTERS; i++) u->dicnt_mode[i] = u->dicnt_init[i] = 0;
     u->chcnt = 8; u->gain = 0; u->trigmode = 0; u->rate = 1000; u->target = 0;
     u->transmethod = 0; u->autorun = 0;
+    u->atrig_mode = 0; u->atrig_left = u->atrig_right = 0; u->delay_us = 0;
+    memset(u->atrig_en, 0, sizeof u->atrig_en);
 }
 
 static int copy_text(uint8_t *buf, size_t size, const char *text)

@@ -83,17 +83,17 @@ typedef struct unit {
     int running;
     pthread_t thread;
     int thread_live;
+    double start_time;              /* when the scan was started */
     double scan_t0;                 /* time of scan 0 once the start condition is met */
     int started;                    /* start condition met (trigger seen) */
     double trig_seen_until;         /* Trig pulses up to this time are handled */
     uint64_t next_scan;             /* index of the next scan to take */
-    int next_ch;                    /* channel of the next sample within a partial scan */
     uint32_t status;
     uint32_t total;                 /* samples collected since start */
-    uint16_t *ring;                 /* raw codes waiting for the program */
+    uint32_t *ring;                 /* samples waiting for the program: raw code | channel << 16 */
     uint32_t ring_cap, ring_head, ring_count;
     uint32_t held;                  /* transfer method 1: samples kept in the unit */
-    uint16_t *pre;                  /* analog trigger: samples before the trigger */
+    uint32_t *pre;                  /* analog trigger: samples before the trigger, as in ring */
     uint32_t pre_cap, pre_head, pre_count;
     uint32_t post;                  /* analog trigger: samples from the triggering scan on */
     /* events */
@@ -142,7 +142,7 @@ double trig_pulse_time(const unit_t *u, double a, double b, uint64_t k);
 /* scans */
 void scan_stop(unit_t *u);
 void scan_advance(unit_t *u, double now);
-void unit_free_scan(unit_t *u);
+void scan_free(unit_t *u);
 void log_write(unit_t *u, const uint16_t *codes, uint32_t n);
 void log_close(unit_t *u);
 

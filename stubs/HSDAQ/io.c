@@ -407,7 +407,11 @@ void HS_Reboot(void *h)
 {
     pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    if (u) unit_power_on(u);
+    pthread_mutex_unlock(&g_lock);
+    if (!u) return;
+    scan_stop(u);
+    pthread_mutex_lock(&g_lock);
+    unit_power_on(u);
     pthread_mutex_unlock(&g_lock);
 }
 

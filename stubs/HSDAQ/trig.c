@@ -47,7 +47,7 @@ static uint64_t train_upto(const train_t *tr, double t)
 static int single_pulse(const unit_t *u, double a, double b, double *t)
 {
     if (u->trig_ms < 0) return 0;
-    *t = u->scan_t0 + u->trig_ms / 1000.0;
+    *t = u->start_time + u->trig_ms / 1000.0;
     return *t > a && *t <= b;
 }
 

@@ -4,6 +4,10 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
+
+// Mono's Windows Forms drives one window thread at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace WindowTests
 {

@@ -1,0 +1,51 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using PET_AR400_MagicScan_Buffer_CS;
+using Xunit;
+
+namespace WindowTests
+{
+    public class MagicScanTests
+    {
+        [Theory]
+        [InlineData(0, "80", "Sampling Count : 400")]
+        [InlineData(6, "C0", "Received Count : 400")]
+        public void StartFillsTheGridWithTheWiredValues(int trigMode, string status, string count)
+        {
+            Ui.Run(() =>
+            {
+                Ui.Wire("HSDAQ_AI", "1,2,3,4");
+                using (var form = new Form1())
+                {
+                    form.Show();
+                    Ui.Get<TextBox>(form, "IP_txt").Text = "127.0.0.1";
+                    Ui.Click(form, "Connect_btn");
+                    Ui.Get<TextBox>(form, "Target_Count_txt").Text = "400";
+                    Ui.Get<ComboBox>(form, "Trig_Mode_comb").SelectedIndex = trigMode;
+                    if (trigMode == 6)
+                    {
+                        Ui.Get<CheckBox>(form, "All_cb").Checked = true;      // Above 0.5 V on every channel
+                        Ui.Get<TextBox>(form, "AllH_txt").Text = "0.5";
+                        Ui.Get<TextBox>(form, "Left_Count_txt").Text = "0";
+                        Ui.Get<TextBox>(form, "Right_Count_txt").Text = "400";
+                    }
+                    Ui.Click(form, "Set_btn");
+                    Ui.Get<TabControl>(form, "MagicScan_tc").SelectedIndex = 1;
+                    Ui.Click(form, "Start_btn");
+
+                    var rows = Ui.Get<DataGridView>(form, "Data_View_dgv").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToArray();
+                    Assert.Equal(100, rows.Length);
+                    foreach (DataGridViewRow row in rows)
+                        for (int ch = 0; ch < 4; ch++)
+                            Assert.Equal(ch + 1, double.Parse((string)row.Cells[ch + 1].Value, CultureInfo.InvariantCulture), 3);
+                    Assert.Equal(status, Ui.Get<Label>(form, "Scan_Status_lab").Text);
+                    Assert.Equal(count, Ui.Get<Label>(form, "Scan_Count_lab").Text);
+                    Assert.InRange(int.Parse(Ui.Get<Label>(form, "Scan_Time_lab").Text), 50, 5000);
+                    Ui.Click(form, "EXIT_btn");
+                }
+            });
+        }
+    }
+}
