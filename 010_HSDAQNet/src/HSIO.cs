@@ -142,8 +142,8 @@ namespace HSDAQNet
         /// </summary>
         [DllImport("HSDAQ.dll", CallingConvention = CallingConvention.StdCall,
              CharSet = CharSet.Ansi, BestFitMapping = false, ThrowOnUnmappableChar = true)]
-        public static extern UInt32 HS_GetSyncInBuffer(IntPtr hobj, IntPtr packetheader, [MarshalAs(UnmanagedType.LPArray)]IntPtr[] wfAIBuffer, [MarshalAs(UnmanagedType.LPArray)]IntPtr bDIBuffer,
-                                                                    [MarshalAs(UnmanagedType.LPArray)]IntPtr bDOBuffer, [MarshalAs(UnmanagedType.LPArray)]IntPtr[] pDICNTbuffer, [MarshalAs(UnmanagedType.LPArray)]IntPtr[] pCNTbuffer,
+        public static extern UInt32 HS_GetSyncInBuffer(IntPtr hobj, IntPtr packetheader, [MarshalAs(UnmanagedType.LPArray)]IntPtr[] wfAIBuffer, IntPtr bDIBuffer,
+                                                                    IntPtr bDOBuffer, [MarshalAs(UnmanagedType.LPArray)]IntPtr[] pDICNTbuffer, [MarshalAs(UnmanagedType.LPArray)]IntPtr[] pCNTbuffer,
                                                                     [MarshalAs(UnmanagedType.LPArray)]IntPtr[] pUDbuffer1, [MarshalAs(UnmanagedType.LPArray)]IntPtr[] pUDbuffer2, UInt32 dwFrameDataNumber);
 
 

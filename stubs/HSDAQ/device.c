@@ -177,6 +177,8 @@ void unit_power_on(unit_t *u)
     u->transmethod = 0; u->autorun = 0;
     u->atrig_mode = 0; u->atrig_left = u->atrig_right = 0; u->delay_us = 0;
     memset(u->atrig_en, 0, sizeof u->atrig_en);
+    u->sync_header = u->sync_options = 0;
+    u->sync_entries = 0;
 }
 
 static int copy_text(uint8_t *buf, size_t size, const char *text)

@@ -1,7 +1,7 @@
 /* HSDAQ stand-in: buffered AI scans of the simulated unit.  A scan runs in real time: while it
- * runs, a thread of the unit advances it, and every API call that reads its state advances it
- * first, under the lock shared with the API.  Trigger modes: 0 software, 1 external clock,
- * 2 post-trigger, 5 delay trigger, 6 analog trigger, 8 RMS. */
+ * runs, a thread of the unit advances it every few milliseconds, under the lock shared with the
+ * API; like the unit's data packets, what was acquired reaches the buffer in batches.  Trigger
+ * modes: 0 software, 1 external clock, 2 post-trigger, 5 delay trigger, 6 analog trigger, 8 RMS. */
 #include <math.h>
 #include <stdlib.h>
 #include <string.h>
@@ -66,9 +66,16 @@ static int atrig_fires(const unit_t *u, const double *volts)
     return 0;
 }
 
+void sync_frame(unit_t *u, double t);
+int sync_start(unit_t *u);
+
 /* The unit samples channels 0..count-1 at time t. */
 static void take_scan(unit_t *u, double t)
 {
+    if (u->sync_entries) {
+        sync_frame(u, t);
+        return;
+    }
     uint16_t codes[AI_CHANNELS];
     double volts[AI_CHANNELS];
     for (int ch = 0; ch < u->chcnt; ch++) {
@@ -139,7 +146,7 @@ static void *scan_thread(void *arg)
         for (uint32_t bit = 1; cb && bit <= 0x8000; bit <<= 1)
             if (fire & bit) cb(bit, count);
         if (!live) return NULL;
-        usleep(2000);
+        usleep(5000);
     }
 }
 
@@ -187,7 +194,7 @@ int scan_start(unit_t *u)
     free(u->pre);
     u->pre = u->trigmode == 6 && u->atrig_left ? malloc(sizeof *u->pre * u->atrig_left) : NULL;
     u->pre_cap = u->pre ? u->atrig_left : 0;
-    int ok = u->ring != NULL;
+    int ok = u->ring && sync_start(u);
     if (!ok) {
         pthread_mutex_unlock(&g_lock);
         return fail(HS_ERR_MEMORY_ALLOCATED);
@@ -298,7 +305,6 @@ int HS_StopAIScan(void *h)
 int HS_GetAIBufferStatus(void *h, uint16_t *status, uint32_t *count)
 {
     BEGIN(h)
-    scan_advance(u, now_s());
     *status = (uint16_t)u->status;
     *count = waiting(u);
     END
@@ -307,7 +313,6 @@ int HS_GetAIBufferStatus(void *h, uint16_t *status, uint32_t *count)
 int HS_GetTotalSamplingStatus(void *h, uint32_t *total, uint32_t *status)
 {
     BEGIN(h)
-    scan_advance(u, now_s());
     *total = u->total;
     *status = u->status;
     END
@@ -320,7 +325,6 @@ static uint32_t take(void *h, uint32_t *codes, float *volts, uint32_t n)
     pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
     if (u && u->ring) {
-        scan_advance(u, now_s());
         got = waiting(u) < n ? waiting(u) : n;
         for (uint32_t i = 0; i < got; i++) {
             uint32_t s = u->ring[(u->ring_head + i) % u->ring_cap];
@@ -348,7 +352,6 @@ uint32_t HS_GetAIBuffer(void *h, float *buffer, uint32_t n)
 int HS_ClearAIBuffer(void *h)
 {
     BEGIN(h)
-    scan_advance(u, now_s());
     u->ring_head = u->ring_count = u->held = 0;
     END
 }
@@ -357,7 +360,6 @@ int HS_ClearAIBuffer(void *h)
 int HS_TransmitDataCmd(void *h)
 {
     BEGIN(h)
-    scan_advance(u, now_s());
     u->held = 0;
     END
 }
