@@ -8,7 +8,7 @@
 
 #define MAX_OBJECTS 256
 
-static const char MODEL[] = "ET-7H16";
+const char MODEL[] = "ET-7H16";
 static const char SDK_VERSION[] = "1.5.0";
 static const char FIRMWARE_VERSION[] = "1.3.2";
 static const char HARDWARE_VERSION[] = "1.1";
@@ -155,6 +155,7 @@ int HS_Device_Release(void *h)
     scan_stop(u);
     pthread_mutex_lock(&g_lock);
     remove_object(h);
+    log_close(u);
     pthread_mutex_unlock(&g_lock);
     scan_free(u);
     free(u);

@@ -143,7 +143,9 @@ double trig_pulse_time(const unit_t *u, double a, double b, uint64_t k);
 void scan_stop(unit_t *u);
 void scan_advance(unit_t *u, double now);
 void scan_free(unit_t *u);
+int scan_start(unit_t *u);
 void log_write(unit_t *u, const uint16_t *codes, uint32_t n);
 void log_close(unit_t *u);
+int logfile_table(void *h, const uint16_t **gains, const int16_t **offsets);
 
 #endif

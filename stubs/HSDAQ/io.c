@@ -113,7 +113,7 @@ static int handle_table(void *h, const uint16_t **gains, const int16_t **offsets
         *offsets = unit_offsets();
         return 1;
     }
-    return fail(HS_ERR_INVALID_HANDLE_VALUE);
+    return logfile_table(h, gains, offsets) || fail(HS_ERR_INVALID_HANDLE_VALUE);
 }
 
 int HS_Calibrate_Data_HEX(void *h, int ch, int gain, int raw, int *value)

@@ -21,10 +21,17 @@ static void finish(unit_t *u, uint32_t bits)
     u->running = 0;
 }
 
-/* One sample leaves the unit: into the buffer, for the program to read. */
+/* One sample leaves the unit: into the logger's file, or into the buffer for the program to read. */
 static void emit(unit_t *u, uint32_t sample)
 {
     if (!u->running) return;
+    if (u->log) {
+        uint16_t code = (uint16_t)sample;
+        log_write(u, &code, 1);
+        u->total++;
+        if (u->target && u->total >= u->target) finish(u, ST_TARGET);
+        return;
+    }
     if (u->ring_count == u->ring_cap) {
         finish(u, ST_OVERFLOW | ST_STOPPED);
         return;
@@ -84,7 +91,8 @@ static void take_scan(unit_t *u, double t)
         volts[ch] = raw_to_volts(unit_gains(), unit_offsets(), ch, u->gain, codes[ch]);
     }
     if (u->trigmode == 6 && !(u->status & ST_TRIGGERED)) {
-        if (!atrig_fires(u, volts)) {
+        /* the trigger is armed once it holds the samples kept before it */
+        if (u->pre_count < u->pre_cap || !atrig_fires(u, volts)) {
             for (int ch = 0; ch < u->chcnt && u->pre_cap; ch++) {
                 u->pre[(u->pre_head + u->pre_count) % u->pre_cap] = codes[ch] | (uint32_t)ch << 16;
                 if (u->pre_count < u->pre_cap) u->pre_count++;
@@ -137,6 +145,7 @@ static void *scan_thread(void *arg)
     for (;;) {
         pthread_mutex_lock(&g_lock);
         scan_advance(u, now_s());
+        if (u->log) fflush(u->log);
         uint32_t fire = u->status & u->cb_mask & ~u->cb_fired;
         u->cb_fired |= fire;
         event_cb cb = u->cb;

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace ConsoleTests
@@ -43,6 +46,21 @@ namespace ConsoleTests
             }) { IsBackground = true };
             reader.Start();
         }
+
+        /// <summary>Starts a program and answers its IP prompt with the simulated unit's address.</summary>
+        public static Pty Connect(string program, params string[] env)
+        {
+            var pty = new Pty(program, null, env);
+            pty.WaitFor("Please Enter IP!!");
+            pty.Send("127.0.0.1\n");
+            return pty;
+        }
+
+        /// <summary>The printed rows of `width` comma-separated values (optionally after "[n],").</summary>
+        public static double[][] Rows(string text, int width) =>
+            Regex.Matches(text.Replace("\r", "\n"), @"^(\[\d+\],)?(-?\d+\.\d{4},){" + (width - 1) + @"}-?\d+\.\d{4}$", RegexOptions.Multiline).Cast<Match>()
+                .Select(m => Regex.Replace(m.Value, @"^\[\d+\],", "").Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray())
+                .ToArray();
 
         public string Output
         {

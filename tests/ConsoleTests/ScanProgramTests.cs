@@ -9,19 +9,6 @@ namespace ConsoleTests
 {
     public class ScanProgramTests
     {
-        static double[][] Rows(string text) =>
-            Regex.Matches(text.Replace("\r", "\n"), @"^(-?\d+\.\d{4},){3}-?\d+\.\d{4}$", RegexOptions.Multiline).Cast<Match>()
-                .Select(m => m.Value.Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray())
-                .ToArray();
-
-        static Pty Connect(string program, params string[] env)
-        {
-            var pty = new Pty(program, null, env);
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
-            return pty;
-        }
-
         [Fact]
         public void DelayTriggerTableHasTheTargetSamples()
         {
@@ -44,7 +31,7 @@ namespace ConsoleTests
         [Fact]
         public void AIBufferReadsRawUntil8000()
         {
-            using var pty = Connect("003_ET2217HAIBuffer");
+            using var pty = Pty.Connect("003_ET2217HAIBuffer");
             string text = pty.WaitFor("Press 'Q' to quit program");
             Assert.Equal(8, Regex.Matches(text, @"Enable = 1 , Type = 4").Count);
             var total = int.Parse(Regex.Match(text, @"AP total read = (\d+)").Groups[1].Value);
@@ -58,9 +45,9 @@ namespace ConsoleTests
         [InlineData("017_PETAR400AnalogThresholdTrigger", null)]
         public void AnalogTriggerPrintsRowsFromTheTrigger(string program, string signals)
         {
-            using var pty = signals == null ? Connect(program) : Connect(program, "HSDAQ_AI", signals);
+            using var pty = signals == null ? Pty.Connect(program) : Pty.Connect(program, "HSDAQ_AI", signals);
             string text = pty.WaitFor("Press any key to close...");
-            double[][] rows = Rows(text);
+            double[][] rows = Pty.Rows(text, 4);
             Assert.Equal(100, rows.Length);
             Assert.Contains(rows[0], v => v > 2 || v < 1.5);       // mode 2: outside 1.5 .. 2
             Assert.Contains("Total reads : 4000", text);
@@ -73,7 +60,7 @@ namespace ConsoleTests
         [InlineData("026_AnalogInputfloatScanNSample")]
         public void NSampleScanReadsTheTarget(string program)
         {
-            using var pty = Connect(program);
+            using var pty = Pty.Connect(program);
             string text = pty.WaitFor("Press 'Q' to quit program");
             Assert.Contains("Ch=8,Gain=0,TrigMode=0", text);
             Assert.Contains("AP total read = 10000", text);
@@ -84,7 +71,7 @@ namespace ConsoleTests
         [Fact]
         public void ExternalClockFillsFromThePulseModule()
         {
-            using var pty = Connect("009_AnalogInputfloatExtCLK");
+            using var pty = Pty.Connect("009_AnalogInputfloatExtCLK");
             string text = pty.WaitFor("Press any key to trigger");
             Thread.Sleep(500);
             Assert.Contains("Ch=8,Gain=0,TrigMode=1", pty.Output);
@@ -100,7 +87,7 @@ namespace ConsoleTests
         [Fact]
         public void PostTriggerStartsOnThePulseModule()
         {
-            using var pty = Connect("027_AIScanNSamplePostTrigger");
+            using var pty = Pty.Connect("027_AIScanNSamplePostTrigger");
             pty.WaitFor("Press any key to trigger");
             pty.Send("k");
             string text = pty.WaitFor("Press 'Q' to quit program");
@@ -117,7 +104,7 @@ namespace ConsoleTests
         [InlineData("014_PETAR400AIContinueMode", "Start AI scan!", "Total reads : ", 4 * 32000)]
         public void ContinuousScanRunsUntilQ(string program, string started, string total, int perSecond)
         {
-            using var pty = Connect(program);
+            using var pty = Pty.Connect(program);
             string start = pty.WaitFor(started);
             Thread.Sleep(1500);
             var running = Regex.Matches(pty.Output.Substring(start.Length), @"(\d+)\r").Cast<Match>()
@@ -134,9 +121,9 @@ namespace ConsoleTests
         [Fact]
         public void NSampleBufferRowsMatchTheWiredSignals()
         {
-            using var pty = Connect("018_ET7H24AIBuffreNSample", "HSDAQ_AI", "0.5,-1,1.5,2");
+            using var pty = Pty.Connect("018_ET7H24AIBuffreNSample", "HSDAQ_AI", "0.5,-1,1.5,2");
             string text = pty.WaitFor("Press any key to close...");
-            double[][] rows = Rows(text);
+            double[][] rows = Pty.Rows(text, 4);
             Assert.Equal(10, rows.Length);
             foreach (double[] row in rows)
                 Assert.Equal(new[] { 0.5, -1, 1.5, 2 }, row.Select(v => Math.Round(v, 3)));

@@ -11,9 +11,7 @@ namespace ConsoleTests
         [Fact]
         public void ReadAIDIOShowsWiredInputs()
         {
-            using var pty = new Pty("016_ReadAIDIO", null, "HSDAQ_DI", "5", "HSDAQ_AI", "1.25,-3.5");
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
+            using var pty = Pty.Connect("016_ReadAIDIO", "HSDAQ_DI", "5", "HSDAQ_AI", "1.25,-3.5");
             string text = pty.WaitFor("Press 'Q' to quit program");
             Assert.Equal(100, Regex.Matches(text, @"Read DI=5 , DO=0").Count);
             var last = Regex.Matches(text, @"\[CH(\d)\](\S+)").Cast<Match>().TakeLast(8)
@@ -28,9 +26,7 @@ namespace ConsoleTests
         [Fact]
         public void EncoderCountsAtThePulseRate()
         {
-            using var pty = new Pty("019_ET7H24Encoder", null, "HSDAQ_PULSE_HZ", "2000");
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
+            using var pty = Pty.Connect("019_ET7H24Encoder", "HSDAQ_PULSE_HZ", "2000");
             pty.WaitFor("Q) Quit");
             foreach (string keys in new[] { "1", "2\n", "2", "3\n", "3", "1\n" })
             {
@@ -54,9 +50,7 @@ namespace ConsoleTests
         [Fact]
         public void DigitalIOWritesThreeOnAKey()
         {
-            using var pty = new Pty("022_DigitalIO");
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
+            using var pty = Pty.Connect("022_DigitalIO");
             string text = pty.WaitFor("press any key to continue...");
             Assert.Contains("Read DI=0 , DO=0", text);
             pty.Send("x");
@@ -68,9 +62,7 @@ namespace ConsoleTests
         [Fact]
         public void WriteDOBitSetsThenClearsBitsInOrder()
         {
-            using var pty = new Pty("023_DigitalIOWriteDOBit");
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
+            using var pty = Pty.Connect("023_DigitalIOWriteDOBit");
             pty.WaitFor("press any key to continue...");
             pty.Send("q");
             string text = pty.WaitExit();
@@ -86,9 +78,7 @@ namespace ConsoleTests
         [InlineData("q", null)]
         public void BasicIOMenuKeyDoesWhatItPrints(string key, string expected)
         {
-            using var pty = new Pty("025_ET7H24BasicIO");
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
+            using var pty = Pty.Connect("025_ET7H24BasicIO");
             pty.WaitFor("Q) Quit");
             pty.Send(key);
             if (expected != null)
@@ -103,9 +93,7 @@ namespace ConsoleTests
         [Fact]
         public void DevlExampleGetsTheCommandBytesBack()
         {
-            using var pty = new Pty("006_HSDAQNetDEVL/Example");
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
+            using var pty = Pty.Connect("006_HSDAQNetDEVL/Example");
             pty.WaitFor("Please Enter Command!!");
             pty.Send("AB1\n");
             string text = pty.WaitExit();

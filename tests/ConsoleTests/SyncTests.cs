@@ -14,9 +14,7 @@ namespace ConsoleTests
         [Fact]
         public void SyncScanPrintsCountersThatFollowThePulseRate()
         {
-            using var pty = new Pty("020_AnalogSyncInputScan", null, "HSDAQ_PULSE_HZ", "3000");
-            pty.WaitFor("Please Enter IP!!");
-            pty.Send("127.0.0.1\n");
+            using var pty = Pty.Connect("020_AnalogSyncInputScan", "HSDAQ_PULSE_HZ", "3000");
             string text = pty.WaitFor("then press 'Q' to stop capturing data");
             Assert.Contains("Synchronous parameters header type:1 AcutalArryAcount:2 options:1", text);
             Assert.Contains("0 Input channel number:8 type:1", text);
