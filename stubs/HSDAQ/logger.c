@@ -85,9 +85,13 @@ int HS_StartLoggerW(void *h, const uint16_t *folder_w, int interval, int filetyp
     wide_to_utf8(folder_w, folder, sizeof folder);
     pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
+    pthread_mutex_unlock(&g_lock);
+    if (!u) return 0;
+    scan_stop(u);                   /* a running scan ends before the new file opens */
+    pthread_mutex_lock(&g_lock);
     struct stat st;
-    int ok = u != NULL;
-    if (ok && ((filetype != 0 && filetype != 1) || stat(folder, &st) != 0 || !S_ISDIR(st.st_mode)))
+    int ok = 1;
+    if ((filetype != 0 && filetype != 1) || stat(folder, &st) != 0 || !S_ISDIR(st.st_mode))
         ok = fail(HS_ERR_INVALID_PARAMETER);
     if (ok) {
         log_close(u);

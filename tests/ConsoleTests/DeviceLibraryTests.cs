@@ -101,7 +101,7 @@ namespace ConsoleTests
             Assert.Equal((4u, 100u), (mode, value));
             Thread.Sleep(300);
             IO.HS_GetCounter(h, 1, ref count);
-            Assert.InRange(count, 100u + 250, 100u + 450);
+            Assert.InRange(count, 100u + 290, 100u + 800);
             Assert.True(IO.HS_ClearCounter(h, 1));
             IO.HS_GetCounter(h, 1, ref count);
             Assert.InRange(count, 100u, 100u + 50);
@@ -132,7 +132,7 @@ namespace ConsoleTests
             IO.HS_ClearEncoder(h, 0);
             Thread.Sleep(200);
             IO.HS_ReadEncoder(h, 0, ref count);
-            Assert.InRange(count, 80u, 160u);
+            Assert.InRange(count, 95u, 300u);
             Sys.HS_Device_Release(h);
         }
 

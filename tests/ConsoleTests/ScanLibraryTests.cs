@@ -89,7 +89,7 @@ namespace ConsoleTests
         [Fact]
         public void AnalogTriggerKeepsLeftSamplesBeforeIt()
         {
-            IntPtr h = Unit.Connect("HSDAQ_AI", "0+1@1");       // crosses 0.5 V about 83 ms after connecting
+            IntPtr h = Unit.Connect("HSDAQ_AI", "0+1@0.25");    // rises through 0.5 V 333 ms after connecting
             Assert.True(HSIO.HS_SetAIScanParam(h, 1, 0, 6, 1000, 50, 0, 0));
             Assert.True(HSIO.HS_SetAIAnalogTriggerParam(h, 0, new byte[] { 1 }, new[] { 0.5f }, new[] { 0f }, 1, 20, 30, 0));
             Assert.True(HSIO.HS_StartAIScan(h));

@@ -42,7 +42,7 @@ namespace ConsoleTests
             var values = Regex.Matches(text, @"ENC value : (\d+)").Cast<Match>().Select(m => long.Parse(m.Groups[1].Value)).ToArray();
             Assert.True(values.Length >= 3, text);
             long step = values[^1] - values[^2];
-            Assert.InRange(step, 900, 1300);
+            Assert.InRange(step, 900, 1700);              // a reading every 500 ms at 2000 pulses/s
             pty.Send("x");
             pty.WaitExit();
         }

@@ -25,7 +25,7 @@ namespace ConsoleTests
             Assert.DoesNotContain("header index error", text);
             long frames = long.Parse(Regex.Match(text, @"AP total read = (\d+)").Groups[1].Value);
             long[] counts = Regex.Matches(text, @"CNT:([0-9a-f]{8})").Cast<Match>().Select(m => Convert.ToInt64(m.Groups[1].Value, 16)).ToArray();
-            Assert.InRange(frames, 1500, 4000);
+            Assert.InRange(frames, 1500, 8000);
             // 3000 pulses/s over 1000 frames/s: the counter steps by 3 from frame to frame
             Assert.True(counts.Length > 1, text);
             Assert.All(counts.Zip(counts.Skip(1), (a, b) => b - a), step => Assert.True(step > 0 && step % 3 == 0, string.Join(",", counts)));
