@@ -62,7 +62,9 @@ void *find_object(void *handle, int kind)
 
 unit_t *find_unit(void *handle)
 {
+    pthread_mutex_lock(&g_lock);
     unit_t *u = find_object(handle, OBJ_UNIT);
+    pthread_mutex_unlock(&g_lock);
     if (!u) fail(HS_ERR_INVALID_HANDLE_VALUE);
     return u;
 }
@@ -148,9 +150,7 @@ void *HS_Device_Create(const char *connection)
 
 int HS_Device_Release(void *h)
 {
-    pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    pthread_mutex_unlock(&g_lock);
     if (!u) return 0;
     scan_stop(u);
     pthread_mutex_lock(&g_lock);
@@ -197,25 +197,17 @@ int HS_GetSDKVersion(uint8_t *buf)
 
 void HS_GetFirmwareVersion(void *h, uint8_t *buf)
 {
-    pthread_mutex_lock(&g_lock);
     if (find_unit(h)) copy_text(buf, 128, FIRMWARE_VERSION);
-    pthread_mutex_unlock(&g_lock);
 }
 
 int HS_GetHWFirmwareVersion(void *h, uint8_t *buf)
 {
-    pthread_mutex_lock(&g_lock);
-    int ok = find_unit(h) && copy_text(buf, 128, HARDWARE_VERSION);
-    pthread_mutex_unlock(&g_lock);
-    return ok;
+    return find_unit(h) && copy_text(buf, 128, HARDWARE_VERSION);
 }
 
 int HS_GetModelName(void *h, uint8_t *buf)
 {
-    pthread_mutex_lock(&g_lock);
-    int ok = find_unit(h) && copy_text(buf, 128, MODEL);
-    pthread_mutex_unlock(&g_lock);
-    return ok;
+    return find_unit(h) && copy_text(buf, 128, MODEL);
 }
 
 uint32_t HS_GetLastError(void)

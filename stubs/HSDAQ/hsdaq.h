@@ -115,13 +115,17 @@ extern pthread_mutex_t g_lock;
 double now_s(void);
 int fail(uint32_t code);            /* sets the last error, returns 0 */
 void *find_object(void *handle, int kind);
-unit_t *find_unit(void *handle);    /* sets HS_ERR_INVALID_HANDLE_VALUE when not found */
+unit_t *find_unit(void *handle);    /* takes the lock; sets HS_ERR_INVALID_HANDLE_VALUE when not found */
 void *add_object(void *object);
 void remove_object(void *handle);
 void unit_power_on(unit_t *u);
 void set_config(unit_t *u, int type, int param, int value);
 void wide_to_utf8(const uint16_t *w, char *out, size_t size);
 void utf8_to_wide(const char *s, uint16_t *out, size_t units);
+
+/* an API call on a unit: the body runs under the lock when the handle is a unit's */
+#define BEGIN(h) pthread_mutex_lock(&g_lock); unit_t *u = find_unit(h); int ok = u != NULL; if (ok) {
+#define END } pthread_mutex_unlock(&g_lock); return ok;
 
 /* calibration and codes */
 void cal_table(int ch, int gain, uint16_t *gainval, int16_t *offset);
@@ -144,6 +148,8 @@ void scan_stop(unit_t *u);
 void scan_advance(unit_t *u, double now);
 void scan_free(unit_t *u);
 int scan_start(unit_t *u);
+int sync_start(unit_t *u);
+void sync_frame(unit_t *u, double t);
 void log_write(unit_t *u, const uint16_t *codes, uint32_t n);
 void log_close(unit_t *u);
 int logfile_table(void *h, const uint16_t **gains, const int16_t **offsets);

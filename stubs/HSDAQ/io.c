@@ -77,9 +77,6 @@ static uint16_t read_raw(unit_t *u, int ch, int gain)
     return volts_to_raw(unit_gains(), unit_offsets(), ch, gain, signal_at(u, ch, now_s()));
 }
 
-#define BEGIN(h) pthread_mutex_lock(&g_lock); unit_t *u = find_unit(h); int ok = u != NULL; if (ok) {
-#define END } pthread_mutex_unlock(&g_lock); return ok;
-
 int HS_ReadAIHEX(void *h, int ch, int gain, int64_t *value)
 {
     BEGIN(h)
@@ -405,9 +402,7 @@ int HS_GetConfigString(void *h, int type, int param, char *text, int *size)
 
 void HS_Reboot(void *h)
 {
-    pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    pthread_mutex_unlock(&g_lock);
     if (!u) return;
     scan_stop(u);
     pthread_mutex_lock(&g_lock);

@@ -83,9 +83,7 @@ int HS_StartLoggerW(void *h, const uint16_t *folder_w, int interval, int filetyp
 {
     char folder[1024], path[1200];
     wide_to_utf8(folder_w, folder, sizeof folder);
-    pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    pthread_mutex_unlock(&g_lock);
     if (!u) return 0;
     scan_stop(u);                   /* a running scan ends before the new file opens */
     pthread_mutex_lock(&g_lock);
@@ -124,9 +122,7 @@ int HS_StartLoggerW(void *h, const uint16_t *folder_w, int interval, int filetyp
 
 int HS_StopLogger(void *h)
 {
-    pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    pthread_mutex_unlock(&g_lock);
     if (!u) return 0;
     scan_stop(u);
     pthread_mutex_lock(&g_lock);

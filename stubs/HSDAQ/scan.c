@@ -73,9 +73,6 @@ static int atrig_fires(const unit_t *u, const double *volts)
     return 0;
 }
 
-void sync_frame(unit_t *u, double t);
-int sync_start(unit_t *u);
-
 /* The unit samples channels 0..count-1 at time t. */
 static void take_scan(unit_t *u, double t)
 {
@@ -88,9 +85,10 @@ static void take_scan(unit_t *u, double t)
     for (int ch = 0; ch < u->chcnt; ch++) {
         double v = u->trigmode == 8 ? rms_at(u, ch, t) : signal_at(u, ch, t);
         codes[ch] = volts_to_raw(unit_gains(), unit_offsets(), ch, u->gain, v);
-        volts[ch] = raw_to_volts(unit_gains(), unit_offsets(), ch, u->gain, codes[ch]);
     }
     if (u->trigmode == 6 && !(u->status & ST_TRIGGERED)) {
+        for (int ch = 0; ch < u->chcnt; ch++)       /* the trigger compares what the unit measures */
+            volts[ch] = raw_to_volts(unit_gains(), unit_offsets(), ch, u->gain, codes[ch]);
         /* the trigger is armed once it holds the samples kept before it */
         if (u->pre_count < u->pre_cap || !atrig_fires(u, volts)) {
             for (int ch = 0; ch < u->chcnt && u->pre_cap; ch++) {
@@ -221,9 +219,6 @@ int scan_start(unit_t *u)
     return 1;
 }
 
-#define BEGIN(h) pthread_mutex_lock(&g_lock); unit_t *u = find_unit(h); int ok = u != NULL; if (ok) {
-#define END } pthread_mutex_unlock(&g_lock); return ok;
-
 int HS_SetAIScanParam(void *h, short chcnt, short gain, short trigmode, int rate, uint32_t target, short transmethod, short autorun)
 {
     BEGIN(h)
@@ -296,17 +291,13 @@ int HS_GetAIDelayTriggerParam(void *h, uint32_t *delay_us, uint32_t *reserved)
 
 int HS_StartAIScan(void *h)
 {
-    pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    pthread_mutex_unlock(&g_lock);
     return u && scan_start(u);
 }
 
 int HS_StopAIScan(void *h)
 {
-    pthread_mutex_lock(&g_lock);
     unit_t *u = find_unit(h);
-    pthread_mutex_unlock(&g_lock);
     if (u) scan_stop(u);
     return u != NULL;
 }

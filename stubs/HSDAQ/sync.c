@@ -90,9 +90,6 @@ void sync_frame(unit_t *u, double t)
     }
 }
 
-#define BEGIN(h) pthread_mutex_lock(&g_lock); unit_t *u = find_unit(h); int ok = u != NULL; if (ok) {
-#define END } pthread_mutex_unlock(&g_lock); return ok;
-
 static int check_entry(uint16_t count, uint16_t type)
 {
     static const uint16_t most[] = { AI_CHANNELS, AI_CHANNELS, DI_COUNTERS, COUNTERS, DI_COUNTERS, COUNTERS, 1, 1 };
