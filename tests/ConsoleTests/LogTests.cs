@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -100,13 +99,7 @@ namespace ConsoleTests
             IntPtr h = Unit.Connect(env);
             Assert.True(HSIO.HS_SetAIScanParam(h, channels, 0, 0, 1000, target, 0, 0));
             Assert.True(DATALOG.HS_StartLogger(h, folder, 2, type));
-            uint total = 0, status = 0;
-            var clock = Stopwatch.StartNew();
-            while ((status & 0x80) == 0 && clock.Elapsed.TotalSeconds < 10)
-            {
-                Thread.Sleep(20);
-                HSIO.HS_GetTotalSamplingStatus(h, ref total, ref status);
-            }
+            ScanLibraryTests.WaitStatus(h, 0x80);
             Assert.True(DATALOG.HS_StopLogger(h));
             Sys.HS_Device_Release(h);
         }

@@ -11,7 +11,7 @@ namespace ConsoleTests
     [Collection("unit")]
     public class ScanLibraryTests
     {
-        static void WaitStatus(IntPtr h, uint bits)
+        internal static void WaitStatus(IntPtr h, uint bits)
         {
             uint total = 0, status = 0;
             var clock = Stopwatch.StartNew();

@@ -13,9 +13,7 @@ namespace WindowTests
         static Form1 Connected(string left, string right)
         {
             var form = new Form1();
-            form.Show();
-            Ui.Get<TextBox>(form, "IP_txt").Text = "127.0.0.1";
-            Ui.Click(form, "connect_btn");
+            Ui.Connect(form, "connect_btn");
             Ui.Get<ComboBox>(form, "ChCnt_cmb").SelectedIndex = 1;       // 2 channels
             Ui.Get<ComboBox>(form, "Range_cmb").SelectedIndex = 0;
             Ui.Get<TextBox>(form, "Rate_txt").Text = "1000";

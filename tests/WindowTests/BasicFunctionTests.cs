@@ -17,9 +17,7 @@ namespace WindowTests
                 Ui.Wire();
                 using (var form = new Form1())
                 {
-                    form.Show();
-                    Ui.Get<TextBox>(form, "IP_txt").Text = "127.0.0.1";
-                    Ui.Click(form, "Connect_btn");
+                    Ui.Connect(form, "Connect_btn");
                     Assert.Equal("ET-7H16", Ui.Get<TextBox>(form, "Module_Name_txt").Text);
                     Assert.Equal("1.3.2", Ui.Get<TextBox>(form, "Firmware_Ver_txt").Text.TrimEnd('\0'));
                     Assert.Equal("1.1", Ui.Get<TextBox>(form, "Hardware_Ver_txt").Text.TrimEnd('\0'));
@@ -38,9 +36,7 @@ namespace WindowTests
                 Ui.Wire("HSDAQ_AI", "1.25,-2.5,0.5,3");
                 using (var form = new Form1())
                 {
-                    form.Show();
-                    Ui.Get<TextBox>(form, "IP_txt").Text = "127.0.0.1";
-                    Ui.Click(form, "Connect_btn");
+                    Ui.Connect(form, "Connect_btn");
                     Ui.Click(form, "Read_AI_btn");
                     string[] wired = { "01.250", "-02.500", "00.500", "03.000" };
                     for (int ch = 0; ch < 4; ch++)

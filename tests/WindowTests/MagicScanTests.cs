@@ -19,9 +19,7 @@ namespace WindowTests
                 Ui.Wire("HSDAQ_AI", "1,2,3,4");
                 using (var form = new Form1())
                 {
-                    form.Show();
-                    Ui.Get<TextBox>(form, "IP_txt").Text = "127.0.0.1";
-                    Ui.Click(form, "Connect_btn");
+                    Ui.Connect(form, "Connect_btn");
                     Ui.Get<TextBox>(form, "Target_Count_txt").Text = "400";
                     Ui.Get<ComboBox>(form, "Trig_Mode_comb").SelectedIndex = trigMode;
                     if (trigMode == 6)

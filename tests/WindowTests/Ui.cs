@@ -49,6 +49,14 @@ namespace WindowTests
             return (T)field.GetValue(form);
         }
 
+        /// <summary>Shows a window program's form and connects it to the simulated unit.</summary>
+        public static void Connect(Form form, string button)
+        {
+            form.Show();
+            Get<TextBox>(form, "IP_txt").Text = "127.0.0.1";
+            Click(form, button);
+        }
+
         public static void Click(Form form, string button)
         {
             Get<Button>(form, button).PerformClick();
