@@ -133,6 +133,12 @@ namespace AI_Scan_N_Sample_AnalogTrigger
         {
             // Every later HS call uses this handle. Disconnect releases it.
             hHS = Sys.HS_Device_Create(IP_txt.Text);   
+            // A zero handle means no unit answered, so the controls stay closed.
+            if (hHS == IntPtr.Zero)
+            {
+                MessageBox.Show("Connect Fail, Error code 0x" + ErrHandling.GetLastError().ToString("x8"));
+                return;
+            }
             connect_btn.Enabled = false;
             Disconnect_btn.Enabled = true;
             ChCnt_cmb.Enabled = true;       
@@ -169,10 +175,13 @@ namespace AI_Scan_N_Sample_AnalogTrigger
         {
             int i = 0;
 
-            // The scan is stopped before the handle is released, so no call reaches a released
-            // handle.
+            // The scan is stopped before the handle is released. Clearing the flag ends a sampling
+            // loop that is still running, and the zeroed handle keeps its last calls off the
+            // released one.
+            RECV_flag = false;
             HSIO.HS_StopAIScan(hHS);
             Sys.HS_Device_Release(hHS);       
+            hHS = IntPtr.Zero;
             connect_btn.Enabled = true;
             Disconnect_btn.Enabled = false;
             ChCnt_cmb.Enabled = false;      
@@ -195,6 +204,11 @@ namespace AI_Scan_N_Sample_AnalogTrigger
 
         private void EXIT_btn_Click(object sender, EventArgs e)
         {
+            // A connected unit is let go the way Disconnect does it.
+            if (hHS != IntPtr.Zero)
+            {
+                Disconnect_btn_Click(sender, e);
+            }
             Close();
         }
 
@@ -484,8 +498,9 @@ namespace AI_Scan_N_Sample_AnalogTrigger
                 Application.DoEvents();
             }
 
-            // stop sampling and release memory
+            // stop sampling and logging, and release memory
             HSIO.HS_StopAIScan(hHS);
+            DATALOG.HS_StopLogger(hHS);
 
 
             msg_list.Items.Clear();

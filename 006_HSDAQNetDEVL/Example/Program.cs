@@ -6,7 +6,7 @@ namespace DEVL_Example
 {
     /// <summary>
     /// Connects to a unit and sends it one raw command through DEVL.HS_SendRecv, which prints
-    /// the bytes of the unit's reply.
+    /// the bytes of the unit's reply and hands the reply back.
     /// </summary>
     class Program
     {
@@ -21,8 +21,10 @@ namespace DEVL_Example
             }
 
             Console.WriteLine("Please Enter Command!!");
-            bool sent = DEVL.HS_SendRecv(hDevice, Console.ReadLine(), "", 1000);
+            string reply = "";
+            bool sent = DEVL.HS_SendRecv(hDevice, Console.ReadLine(), ref reply, 1000);
             Console.WriteLine("HS_SendRecv = " + sent);
+            Console.WriteLine("Reply = " + reply);
 
             Sys.HS_Device_Release(hDevice);
         }

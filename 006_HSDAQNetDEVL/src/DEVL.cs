@@ -9,7 +9,7 @@ namespace HSDAQNet_DEVL
         [DllImport("HSDAQ.dll", EntryPoint = "HS_SendRecv")]
         public extern static bool HS_SendRecv(System.IntPtr hobj, byte[] cmd, byte[] rec, int timeout);
 
-        public static bool HS_SendRecv(System.IntPtr hobj, string cmd, string rec, int timeout)
+        public static bool HS_SendRecv(System.IntPtr hobj, string cmd, ref string rec, int timeout)
         {
             int i = 0;            
             byte[] bcmd = Encoding.UTF8.GetBytes(cmd);
@@ -34,7 +34,8 @@ namespace HSDAQNet_DEVL
                 System.Console.WriteLine(".NET Dll " +brec[i].ToString("X"));
             }
 
-            rec = System.Text.Encoding.ASCII.GetString(brec, 0, brec.Length);
+            // The reply goes back to the caller without the zeros the driver left unused.
+            rec = System.Text.Encoding.ASCII.GetString(brec, 0, brec.Length).TrimEnd('\0');
 
             return val;
         }

@@ -68,8 +68,8 @@ namespace HSDAQNet
 
         public static IntPtr HS_LogFile_Open_byIndex(Int32 index, ref string filePath)
         {
-            // Fixed at 500 bytes, which holds up to 250 UTF-16 characters. Trailing zeros are not
-            // trimmed from the decoded path.
+            // Fixed at 500 bytes, which holds up to 250 UTF-16 characters. The zeros after the
+            // path are trimmed from the decoded text.
             byte[] array = new byte[500];
 
             IntPtr hobj;
@@ -77,7 +77,7 @@ namespace HSDAQNet
             // filePath is left unchanged when the open fails, so the caller's previous value
             // survives.
             if (hobj != IntPtr.Zero)
-                filePath = System.Text.Encoding.Unicode.GetString(array);
+                filePath = System.Text.Encoding.Unicode.GetString(array).TrimEnd('\0');
 
             return hobj;
         }

@@ -127,6 +127,10 @@ namespace PET_AR400_MagicScan_Buffer_CS
 
             Sample_Rate_txt.Text = "1000";
             Target_Count_txt.Text = "40000";
+            // The AI-Trig counts start as the whole target after the trigger, so Set can parse
+            // them before they are edited.
+            Left_Count_txt.Text = "0";
+            Right_Count_txt.Text = "40000";
 
             // The tabs stay disabled until a connection is made, so Set and Start cannot run while
             // the handle is still zero.
@@ -142,6 +146,12 @@ namespace PET_AR400_MagicScan_Buffer_CS
             if (Connect_btn.Text == "Connect")
             {
                 hHS = Sys.HS_Device_Create(IP_txt.Text);
+                // A zero handle means no unit answered, so the tabs stay locked.
+                if (hHS == IntPtr.Zero)
+                {
+                    MessageBox.Show("Connect failed!!! Error Code : " + ErrHandling.GetLastError().ToString("X"));
+                    return;
+                }
                 IP_txt.Enabled = false;
                 MagicScan_tc.Enabled = true;
                 Connect_btn.Text = "Disconnect";
@@ -149,6 +159,7 @@ namespace PET_AR400_MagicScan_Buffer_CS
             else
             {
                 Sys.HS_Device_Release(hHS);
+                hHS = IntPtr.Zero;
                 IP_txt.Enabled = true;
                 Connect_btn.Text = "Connect";
                 MagicScan_tc.Enabled = false;
@@ -160,6 +171,7 @@ namespace PET_AR400_MagicScan_Buffer_CS
             if (hHS != IntPtr.Zero)
             {
                 Sys.HS_Device_Release(hHS);
+                hHS = IntPtr.Zero;
             }
             this.Close();
         }
@@ -295,7 +307,7 @@ namespace PET_AR400_MagicScan_Buffer_CS
             bool okay = false;
 
             // Run_Monitor polls on the UI thread, so this click does not return until the scan
-            // ends or fails.
+            // ends, fails or the unit is let go; Start stays disabled meanwhile.
             okay = HSIO.HS_StartAIScan(hHS);
             if (!okay)
             {
@@ -304,7 +316,9 @@ namespace PET_AR400_MagicScan_Buffer_CS
             }
             else
             {
+                Start_btn.Enabled = false;
                 Run_Monitor();
+                Start_btn.Enabled = true;
             }
         }
 
@@ -325,7 +339,7 @@ namespace PET_AR400_MagicScan_Buffer_CS
             start = Environment.TickCount & Int32.MaxValue;
 
             // The loop is left only by break or return. DoEvents keeps the window responsive
-            // between polls.
+            // between polls; a Disconnect or EXIT handled there zeroes the handle and ends it.
             while (true)
             {
                 okay = HSIO.HS_GetAIBufferStatus(hHS, ref status, ref count);
@@ -376,7 +390,7 @@ namespace PET_AR400_MagicScan_Buffer_CS
                         }
                     }
                 }
-                else if (Trig_Mode_comb.SelectedIndex == 6)
+                else
                 {
                     if ((status & 128) == 128)
                     {
@@ -384,6 +398,10 @@ namespace PET_AR400_MagicScan_Buffer_CS
                     }
                 }
                 Application.DoEvents();
+                if (hHS == IntPtr.Zero)
+                {
+                    return;
+                }
             }
 
             end = Environment.TickCount & Int32.MaxValue;
@@ -392,7 +410,12 @@ namespace PET_AR400_MagicScan_Buffer_CS
             // Target Count is the total number of samples across all channels, stored interleaved
             // by channel.
             Buffer = new float[uint.Parse(Target_Count_txt.Text)];
-            HSIO.HS_GetAIBuffer(hHS, Buffer, uint.Parse(Target_Count_txt.Text));
+            if (HSIO.HS_GetAIBuffer(hHS, Buffer, uint.Parse(Target_Count_txt.Text)) == 0)
+            {
+                MessageBox.Show("HS_GetAIBuffer failed!!! Error Code :  " + ErrHandling.GetLastError().ToString("X"));
+                HSIO.HS_StopAIScan(hHS);
+                return;
+            }
 
             HSIO.HS_StopAIScan(hHS);
 
@@ -429,6 +452,12 @@ namespace PET_AR400_MagicScan_Buffer_CS
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // Closing the window without EXIT lets the unit go here.
+            if (disposing && hHS != IntPtr.Zero)
+            {
+                Sys.HS_Device_Release(hHS);
+                hHS = IntPtr.Zero;
             }
             base.Dispose(disposing);
         }

@@ -36,6 +36,12 @@ namespace PET_AR400_Basic_Function_CS
             if (Connect_btn.Text == "Connect")
             {               
                 hHS = HSDAQNet.Sys.HS_Device_Create(IP_txt.Text);
+                // A zero handle means no unit answered, so the form stays disconnected.
+                if (hHS == IntPtr.Zero)
+                {
+                    MessageBox.Show("Connect Fail, Error Code : " + HSDAQNet.ErrHandling.GetLastError().ToString("X"));
+                    return;
+                }
                                
                 IP_txt.Enabled = false;
                 Connect_btn.Text = "Disconnect";

@@ -37,6 +37,7 @@ namespace ConsoleTests
             Assert.Equal(1, DATALOG.HS_GetAllLogFiles(pty.Folder, 1));
             string path = "";
             IntPtr file = DATALOG.HS_LogFile_Open_byIndex(0, ref path);
+            Assert.True(File.Exists(path), path);
             var volts = new float[100];
             Assert.Equal(100u, DATALOG.HS_GetLogFile_AIData(file, 0, 100, volts));
             for (int i = 0; i < 100; i++)

@@ -98,7 +98,7 @@ namespace ConsoleTests
             pty.Send("AB1\n");
             string text = pty.WaitExit();
             Assert.Contains(".NET Dll 41\r\n.NET Dll 42\r\n.NET Dll 31\r\n.NET Dll 0\r\n", text);
-            Assert.Contains("HS_SendRecv = True", text);
+            Assert.Contains("HS_SendRecv = True\r\nReply = AB1\r\n", text);
         }
     }
 }

@@ -27,12 +27,19 @@ namespace WindowTests
             return form;
         }
 
-        [Fact]
-        public void SetThenStartLogsTheTargetToABinFile()
+        /// <summary>Makes a new temporary folder the current one, where Start's logger writes.</summary>
+        static string InTempFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "hsdaq-001-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             Environment.CurrentDirectory = folder;
+            return folder;
+        }
+
+        [Fact]
+        public void SetThenStartLogsTheTargetToABinFile()
+        {
+            string folder = InTempFolder();
             Ui.Run(() =>
             {
                 Ui.Wire("HSDAQ_AI", "1,1");
@@ -76,25 +83,34 @@ namespace WindowTests
                 Ui.Wire();
                 using (Form1 form = Connected("50", "100"))
                 {
-                    string shown = null;
-                    var watch = new Timer { Interval = 50 };
-                    watch.Tick += (s, e) =>
-                    {
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
-                        if (box == null) return;
-                        shown = string.Join("|", box.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                            .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
-                        box.Close();
-                    };
-                    watch.Start();
-                    Ui.Click(form, "SET_btn");
-                    watch.Stop();
+                    string shown = Ui.MessageDuring(form, () => Ui.Click(form, "SET_btn"));
                     Assert.Contains("'Left Count' and 'Right Count' must add up to be equal to 'Target Count'", shown);
                     short ch = 0, gain = 0, mode = 0, a = 0, b = 0;
                     int rate = 0;
                     uint target = 0;
                     HSIO.HS_GetAIScanParam(Ui.Get<IntPtr>(form, "hHS"), ref ch, ref gain, ref mode, ref rate, ref target, ref a, ref b);
                     Assert.Equal((8, 0, 0u), (ch, mode, target));                // the unit's defaults: nothing sent
+                    Ui.Click(form, "EXIT_btn");
+                }
+            });
+        }
+
+        [Fact]
+        public void DisconnectWhileSamplingEndsTheLoopWithoutErrors()
+        {
+            InTempFolder();
+            Ui.Run(() =>
+            {
+                Ui.Wire("HSDAQ_AI", "1,1");
+                using (Form1 form = Connected("0", "1000000"))
+                {
+                    Ui.Get<TextBox>(form, "Target_txt").Text = "1000000";       // 500 s of sampling
+                    Ui.Click(form, "SET_btn");
+                    Ui.Later(300, () => Ui.Click(form, "Disconnect_btn"));
+                    string shown = Ui.MessageDuring(form, () => Ui.Click(form, "START_btn"));
+                    Assert.Null(shown);
+                    Assert.StartsWith("Received Count : ", Ui.Get<Label>(form, "Test_Status_lab").Text);
+                    Assert.True(Ui.Get<Button>(form, "connect_btn").Enabled);
                     Ui.Click(form, "EXIT_btn");
                 }
             });

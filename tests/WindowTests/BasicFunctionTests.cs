@@ -27,6 +27,25 @@ namespace WindowTests
                 }
             });
         }
+
+        [Fact]
+        public void ConnectWithNoUnitAnsweringStaysDisconnected()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Wire();
+                using (var form = new Form1())
+                {
+                    form.Show();
+                    Ui.Get<TextBox>(form, "IP_txt").Text = "192.0.2.1";
+                    string shown = Ui.MessageDuring(form, () => Ui.Click(form, "Connect_btn"));
+                    Assert.Contains("Connect Fail", shown);
+                    Assert.Equal("Connect", Ui.Get<Button>(form, "Connect_btn").Text);
+                    Assert.True(Ui.Get<TextBox>(form, "IP_txt").Enabled);
+                    Ui.Click(form, "EXIT_btn");
+                }
+            });
+        }
     
         [Fact]
         public void ReadAIFillsFloatAndHexLabels()

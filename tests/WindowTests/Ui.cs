@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -61,6 +62,33 @@ namespace WindowTests
         {
             Get<Button>(form, button).PerformClick();
             Application.DoEvents();
+        }
+
+        /// <summary>Runs an action once, after `ms`, while the window thread handles events.</summary>
+        public static void Later(int ms, Action action)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = ms };
+            timer.Tick += (s, e) => { timer.Stop(); action(); };
+            timer.Start();
+        }
+
+        /// <summary>Runs an action, closing any message box it shows; the box's texts, or null.</summary>
+        public static string MessageDuring(Form form, Action action)
+        {
+            string shown = null;
+            var watch = new System.Windows.Forms.Timer { Interval = 50 };
+            watch.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+                if (box == null) return;
+                shown = string.Join("|", box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                box.Close();
+            };
+            watch.Start();
+            action();
+            watch.Stop();
+            return shown;
         }
     }
 }
