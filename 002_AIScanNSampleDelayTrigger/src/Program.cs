@@ -54,6 +54,12 @@ namespace AI_Scan_N_Sample_DelayTrigger
             
             // Device Init Create
             deviceHandle = Sys.HS_Device_Create(IPAdr);
+            // A zero handle means no unit answered at that address, so nothing below can run.
+            if (deviceHandle == IntPtr.Zero)
+            {
+                Console.WriteLine("Connect Fail");
+                return;
+            }
             // Waits 100 ms after creation before the first call that uses the handle.
             System.Threading.Thread.Sleep(100);
             
@@ -106,6 +112,7 @@ namespace AI_Scan_N_Sample_DelayTrigger
             {
                 Console.WriteLine("HS_SetAIScanParam failed Error code1 0x"
                                    + ErrHandling.GetLastError().ToString("x8"));
+                Sys.HS_Device_Release(deviceHandle);
                 return;
             }
 
@@ -115,6 +122,7 @@ namespace AI_Scan_N_Sample_DelayTrigger
             {
                 Console.WriteLine("HS_SetAIDelayTriggerParam failed Error code1 0x"
                                    + ErrHandling.GetLastError().ToString("x8"));
+                Sys.HS_Device_Release(deviceHandle);
                 return;
             }
 
@@ -136,7 +144,7 @@ namespace AI_Scan_N_Sample_DelayTrigger
 
             // Start AI Scan 
             status = HSIO.HS_StartAIScan(deviceHandle);
-            // A failed start is only reported, and polling still begins.
+            // A failed start is reported and skips the polling; a failed status read ends it.
             if (!status)
             {
                 Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8"));
@@ -145,7 +153,7 @@ namespace AI_Scan_N_Sample_DelayTrigger
             Console.WriteLine("The AI Scan is ready now, please input a 5v-pulse signal into the pins of Trig+ and Trig-");
 
             // Read buffer data
-            while (true)
+            while (status)
             {
                 // get buffer status
                 status = HSIO.HS_GetAIBufferStatus(deviceHandle, ref AIStatus, ref AICount);

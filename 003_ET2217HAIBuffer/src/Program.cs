@@ -117,9 +117,8 @@ namespace ET_2217H_AI_Buffer
                     // before the loop ends.
                     if (sum >= 8000)
                         Quit = true;
-                    // A key is read only when the last status reported samples, so Q is ignored
-                    // while the buffer stays empty.
-                    if (SamplePerChannel > 0 && Console.KeyAvailable)
+                    // A key is read on every pass, so Q also stops a scan that delivers nothing.
+                    if (Console.KeyAvailable)
                     {
                         //讀取按下的鍵
                         ConsoleKeyInfo key = Console.ReadKey(true);

@@ -110,7 +110,7 @@ namespace ET_2217H_AI_Log
                             (state & (Int32)Cmd_Status.AI_BufferUnderrun) == (Int32)Cmd_Status.AI_BufferUnderrun ||
                             (state & (Int32)Cmd_Status.AI_RingHalfBufferFlag) == (Int32)Cmd_Status.AI_RingHalfBufferFlag)
                     {
-                        Console.WriteLine(("BufferStatus Error<") + state_count + (">,") + data_count);
+                        Console.WriteLine(("BufferStatus Error<") + state + (">,") + data_count);
                         break;
                     }
 
@@ -120,15 +120,11 @@ namespace ET_2217H_AI_Log
 
 
 
-                    // Q is only read once at least one sample has arrived, so an earlier keypress
-                    // stays queued until then.
-                    if (data_count > 0)
+                    // Q is read on every pass, so it also stops a logger that reports no samples.
+                    if (Console.KeyAvailable)
                     {
-                        if (Console.KeyAvailable)
-                        {
-                            ConsoleKeyInfo key = Console.ReadKey(true);
-                            if (key.Key == ConsoleKey.Q) QuitLoop = true;
-                        }
+                        ConsoleKeyInfo key = Console.ReadKey(true);
+                        if (key.Key == ConsoleKey.Q) QuitLoop = true;
                     }
                 }
 

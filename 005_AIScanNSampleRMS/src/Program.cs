@@ -106,15 +106,18 @@ namespace AI_Scan_N_Sample_RMS
                 if (bFlag == false)
                 {
                     Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
+                    Sys.HS_Device_Release(ls);
                 }
                 else
                 {
                     // Logging writes into the current working directory, which is also the path
                     // opened at the end.
                     bFlag = DATALOG.HS_StartLogger(ls, filepath, 2, 1);    // start logging
+                    // A logger that did not start ends the wait after one pass.
                     if (bFlag == false)
                     {
                         Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8"));
+                        bAP_Done = true;
                     }
 
                     do
@@ -123,6 +126,7 @@ namespace AI_Scan_N_Sample_RMS
                         if (bFlag == false)
                         {
                             Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8"));
+                            break;
                         }
                         else
                         {
@@ -142,7 +146,7 @@ namespace AI_Scan_N_Sample_RMS
 
                     DATALOG.HS_StopLogger(ls);       //Stop logging
                     Thread.Sleep(10);
-                    // The handle is released only on the path where scan setup succeeded.
+                    // Released here after logging; the failed-setup branch above releases it too.
                     Sys.HS_Device_Release(ls);       //disconnect device and release resource
                 }
                 // This runs even when setup or logging failed, so the file at filepath may not

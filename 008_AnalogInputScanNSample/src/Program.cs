@@ -89,7 +89,8 @@ namespace Analog_Input_Scan_N_Sample
                     if (RuningFunResult == false) {
                         Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8")); ;
                     }
-                while (DownLoop == false)
+                // A failed start skips the polling, and a failed status read ends it.
+                while (RuningFunResult && DownLoop == false)
                 {
                         Thread.Sleep(100);
                         RuningFunResult = HSIO.HS_GetAIBufferStatus(HSDevicePtr, ref Status, ref ScanCount);  
@@ -141,6 +142,7 @@ namespace Analog_Input_Scan_N_Sample
                 else
                 {
                     Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8")); ;
+                    Sys.HS_Device_Release(HSDevicePtr);
                 }
                 Console.WriteLine("Press 'Q' to quit program");
                 while (Console.ReadKey(true).Key != ConsoleKey.Q){};

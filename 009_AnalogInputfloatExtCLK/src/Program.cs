@@ -107,17 +107,21 @@ namespace Analog_Input_float_Ext_CLK
                 }
 
                 // The gain/offset table is read even after a failed setup; only this check stops
-                // the program, and it returns before the scan is started.
+                // the program, and it lets the unit and the COM port go before it returns.
                 if (!b)
                 {
                     Console.WriteLine("Error code1 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
+                    HSDAQNet.Sys.HS_Device_Release(devHandle);
+                    PACNET.UART.Close(uartHandle);
                     return;
                 }
 
                 b = HSDAQNet.HSIO.HS_StartAIScan(devHandle);
+                // A failed start skips the polling loop.
                 if (!b)
                 {
                     Console.WriteLine("Error code2 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
+                    exitscan = true;
                 }
 
                 Console.WriteLine("Press any key to trigger an external signal....");
@@ -134,6 +138,7 @@ namespace Analog_Input_float_Ext_CLK
                     if (!b)
                     {
                         Console.WriteLine("Error code3 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
+                        break;
                     }
                     else
                     {
@@ -159,10 +164,11 @@ namespace Analog_Input_float_Ext_CLK
                             }
                         }
                     }
-                    // The pressed key is never read from the input buffer, so KeyAvailable stays
-                    // true and each later pass fires the pulse module again.
+                    // The pressed key is read from the input buffer, so one press fires the pulse
+                    // module once.
                     if (Console.KeyAvailable == true)//If the keyboard is pressed
                     {
+                        Console.ReadKey(true);
                         System.Threading.Thread.Sleep(100);
                         //Check the device status
                         if (uartHandle == new IntPtr(-1))

@@ -78,7 +78,7 @@ namespace ConsoleTests
             Assert.DoesNotContain("AP total read", pty.Output);        // no clock, no samples
             pty.Send("k");
             text = pty.WaitFor("Press 'Q' to quit program");
-            Assert.Contains("The external CLK signal is triggered", text);
+            Assert.Single(Regex.Matches(text, "The external CLK signal is triggered"));   // one key, one burst
             Assert.Contains("AP total read = 20000", text);
             pty.Send("q");
             pty.WaitExit();
