@@ -86,11 +86,12 @@ namespace Analog_Input_float_Scan
                     Console.WriteLine("[ch" + i + "]Gain = " + Gain + " , Offset = " + Offset);
                 }
                 // boutRet still holds the HS_SetAIScanParam result here, so a failed setup prints
-                // its error again and skips the scan.
+                // its error again, skips the scan and releases the device.
                 if (boutRet == false)
                 {
                     RetErr = ErrHandling.GetLastError();
                     Console.WriteLine("Error code1 0x" + RetErr.ToString("x8"));
+                    Sys.HS_Device_Release(ET7);
                 }
                 else
                 {
@@ -124,16 +125,13 @@ namespace Analog_Input_float_Scan
                             }
                         }
 
-                            // Q is only checked once the buffer holds samples, so the user cannot
-                            // stop before the first data arrives.
-                            if (cnt > 0)
+                        // Q is checked on every pass, so the user can also stop a scan that
+                        // delivers nothing.
+                        if (Console.KeyAvailable)
                         {
-                            if (Console.KeyAvailable)
-                            {
-                                ConsoleKeyInfo key = Console.ReadKey(true);
-                                if (key.Key == ConsoleKey.Q)
-                                    break;
-                            }
+                            ConsoleKeyInfo key = Console.ReadKey(true);
+                            if (key.Key == ConsoleKey.Q)
+                                break;
                         }
                     }
 

@@ -102,6 +102,7 @@ namespace AI_SoftwareTrigger_Log
                 if (bRetVal == false)
                 {
                     Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
+                    Sys.HS_Device_Release(hDevice);
                 }
                 else
                 {
@@ -111,15 +112,15 @@ namespace AI_SoftwareTrigger_Log
                     {
                         Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8"));
                     }
-                    // This loop has no delay and no timeout. It exits only through the break
-                    // below, so a unit that never meets the finish check keeps it spinning.
-                    while (key2Continue == false)
+                    // This loop has no delay and no timeout. A logger that did not start skips it,
+                    // a failed status call ends it, and otherwise it exits through the break below.
+                    while (bRetVal && key2Continue == false)
                     {
                         bRetVal = HSIO.HS_GetTotalSamplingStatus(hDevice, ref dwAITargetSamples, ref dwAIRetrievedSamples);
                         // The finish check needs both conditions: the target count has reached the
                         // configured scan count, and the retrieved count shifted right by 7 equals
                         // exactly 1, which holds only for values 128 to 255. When the call fails,
-                        // the error is printed and polling continues.
+                        // the error is printed and polling ends.
                         if (bRetVal == false)
                         {
                             Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8"));
@@ -194,9 +195,8 @@ namespace AI_SoftwareTrigger_Log
                     // file reporting at most 8 channels.
                     for (int j = 0; j < nChCount; j++)
                     {
-                        // The gain code passed here comes from the live scan setup, not from the
-                        // file's own gain code read above. Results only match when the two agree.
-                        DATALOG.HS_GetLogFile_GainOffset(hLogFile, j, nAIScanGainCode,
+                        // The gain code passed here is the file's own, read above.
+                        DATALOG.HS_GetLogFile_GainOffset(hLogFile, j, nScanGainCode,
                                    ref fGain,
                                    ref fOffset);
                         eGainTbl[j] = fGain;
@@ -236,12 +236,12 @@ namespace AI_SoftwareTrigger_Log
 
                     DATALOG.HS_GetLogFile_AIDataHex(hLogFile, 0, nAIScanCount, pnData);
 
-                    // Samples are interleaved by channel, so index p belongs to channel p % 8. For
-                    // example, sample 13 is calibrated with channel 5's settings. This fixed 8
-                    // relies on the scan using all eight channels.
+                    // Samples are interleaved by channel, so index p belongs to channel p % the
+                    // file's channel count. For example, with 8 channels sample 13 is calibrated
+                    // with channel 5's settings.
                     for (long p = 0; p < nAIScanCount; p++)
                     {
-                        IO.HS_Calibrate_Data_Float(hLogFile, (int)(p % 8),
+                        IO.HS_Calibrate_Data_Float(hLogFile, (int)(p % nChCount),
                             nScanGainCode,
                             pnData[p], ref pfData[p]);
                     }

@@ -121,9 +121,9 @@ namespace Analog_Input_Scan
                                 dwTotCount += HSIO.HS_GetAIBufferHex(hDevice, outBufHex, dwReadCountHex);
                             }
                         }
-                        // A Q press is only checked after a pass that reported data, so it is not
-                        // seen while the count stays at 0.
-                        if ((dwReadCountHex > 0) && Console.KeyAvailable) {
+                        // A Q press is checked on every pass, so it is also seen while the count
+                        // stays at 0.
+                        if (Console.KeyAvailable) {
                             ConsoleKeyInfo key = Console.ReadKey(true);
                             if (key.Key == ConsoleKey.Q) {
                                 break;

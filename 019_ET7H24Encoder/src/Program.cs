@@ -91,9 +91,9 @@ namespace ET7H24_Encoder
                         Console.WriteLine("[0] CW/CCW");
                         Console.WriteLine("[1] DIR/PLS");
                         Console.WriteLine("[2] A/B Phase");
-                        // Non-numeric input throws and ends the program; the number is not
+                        // Non-numeric input keeps the previous value; the number is not
                         // range-checked against 0 to 2.
-                        Mode = Int32.Parse(Console.ReadLine());
+                        Mode = Int32.TryParse(Console.ReadLine(), out int mode) ? mode : Mode;
                         break;
 
                     case ConsoleKey.D2:
@@ -109,7 +109,7 @@ namespace ET7H24_Encoder
                         Console.WriteLine("[7] 60  KHz");
                         Console.WriteLine("[8] 30  KHz");
                         // Same as Mode: parsed without a range check against 0 to 8.
-                        Lpf = Int32.Parse(Console.ReadLine());
+                        Lpf = Int32.TryParse(Console.ReadLine(), out int lpf) ? lpf : Lpf;
                         break;
 
                     case ConsoleKey.D3:
@@ -120,7 +120,7 @@ namespace ET7H24_Encoder
                         Console.WriteLine("[2] A disable , B enable");
                         Console.WriteLine("[3] A enable  , B enable");
                         // Parsed without a range check against 0 to 3.
-                        Xor = Int32.Parse(Console.ReadLine());
+                        Xor = Int32.TryParse(Console.ReadLine(), out int xor) ? xor : Xor;
                         break;
 
                     case ConsoleKey.D9:

@@ -93,19 +93,19 @@ namespace Analog_Input_float_Scan_N_Sample
                 if (ret == false)
                 {
                     Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
-
+                    Sys.HS_Device_Release(LOC);
                 }
                 else
                 {
                     // Start AI background scan
                     ret = HSIO.HS_StartAIScan(LOC);
-                    // The polling loop below still runs when starting the scan fails.
+                    // A failed start skips the polling loop below.
                     if (ret == false)
                     {
                         Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8"));
                     }
 
-                    while (readDone == false)
+                    while (ret && readDone == false)
                     {
 
                         /* Call api "HS_GetAIBufferStatus",the BufferStatus is Error Status,
@@ -113,8 +113,7 @@ namespace Analog_Input_float_Scan_N_Sample
                         buffer(AIbuffCount = 0); continous to loop until the data in the buffer */
                         ret = HSIO.HS_GetAIBufferStatus(LOC, ref BufferStatus, ref AIbuffCount);
 
-                        // A failed status call only prints the error and polls again, so a
-                        // persistent failure loops without end.
+                        // A failed status call prints the error, and ret ends the loop.
                         if (ret == false)
                         {
                             Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8"));

@@ -76,6 +76,8 @@ namespace AI_Scan_N_Sample_PostTrigger
                 if (!HSIO.HS_SetAIScanParam(handle, ch, gain, trigMode, sampleRate, targetCnt, slope, ChSel))
                 {
                     Console.WriteLine("Error code1 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
+                    HSDAQNet.Sys.HS_Device_Release(handle);
+                    PACNET.UART.Close(hCom);
                     return;
                 }
                 // Overwrites the local settings with the values the device actually holds, so the
@@ -84,9 +86,11 @@ namespace AI_Scan_N_Sample_PostTrigger
                 Console.WriteLine("Ch=" + ch + ",Gain=" + gain + ",TrigMode=" + trigMode + ",sampleRate=" + sampleRate + ",targetCnt=" + targetCnt);
 
                 // step 2 : Start AI Scan Acquisition
+                // A failed start skips the monitoring loop.
                 if (!HSIO.HS_StartAIScan(handle))
                 {
                     Console.WriteLine("Error code2 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
+                    isExitLoop = true;
                 }
 
                 // step 3 : Use HS_GetAIBufferStatus to monitor the acquisition process
@@ -98,6 +102,7 @@ namespace AI_Scan_N_Sample_PostTrigger
                     if (!HSIO.HS_GetAIBufferStatus(handle, ref buffStatus, ref status))
                     {
                         Console.WriteLine("Error code3 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
+                        break;
                     }
                     else
                     {
@@ -119,8 +124,10 @@ namespace AI_Scan_N_Sample_PostTrigger
                     }
 
                     // I-7088 trigger
+                    // The key is read here, so it is not left for the quit prompt below.
                     if (Console.KeyAvailable && tick == 0)
                     {
+                        Console.ReadKey(true);
                         tick = 1;
                         System.Threading.Thread.Sleep(100);
                         if (hCom == (IntPtr)(-1))
