@@ -93,8 +93,6 @@ namespace ET_2217H_AI_Log
                 }
                 //Main loop
 
-                UInt16 state_count = 0;
-
                 Console.WriteLine("Press 'Q' to stop capturing data");
                 while (!QuitLoop)
                 {
