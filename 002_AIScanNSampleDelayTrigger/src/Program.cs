@@ -19,7 +19,7 @@ namespace AI_Scan_N_Sample_DelayTrigger
             bool status = false;
             IntPtr deviceHandle;
             //-----------------------------------------
-            int brdNum = 0;
+            int chNum = 0;
             UInt16 gainValue = 0;
             Int16 offsetValue = 0;
             UInt16[] gainArray = new UInt16[8];
@@ -69,18 +69,18 @@ namespace AI_Scan_N_Sample_DelayTrigger
             Console.WriteLine("ET7H16 Firmware Versoin = " +
                                 Sys.GetFirmwareVersion(deviceHandle).ToString());
             // Read Gain and Read Offset Value
-            for (brdNum = 0; brdNum < 8; brdNum++)
+            for (chNum = 0; chNum < 8; chNum++)
 			{
                 // The gain code is still 0 here because the range is chosen later, so these values
                 // belong to range 0 for every channel.
-                Config.HS_ReadGainOffset(deviceHandle, brdNum, (short)AIGain,
+                Config.HS_ReadGainOffset(deviceHandle, chNum, (short)AIGain,
                                   ref gainValue, ref offsetValue);
-                Console.WriteLine("ch : " + brdNum  + " Gain Value : "+ gainValue 
+                Console.WriteLine("ch : " + chNum  + " Gain Value : "+ gainValue 
                     +" Offset Valus : " + offsetValue);
 				
 				// The arrays keep the values for each channel, but nothing below reads them.
-				gainArray[brdNum] = gainValue;
-				offsetArray[brdNum] = offsetValue;
+				gainArray[chNum] = gainValue;
+				offsetArray[chNum] = offsetValue;
 			}
 
             

@@ -137,8 +137,8 @@ namespace ET_2217H_AI_Log
                 //load log file
 
                 int n_fileNum = 0;
-                string n_LogPath = "";
-                string n_SamplingDateTime = "";
+                string n_StartTime = "";
+                string n_StartDate = "";
                 UInt32 n_SampleCount = 0;
                 string stringpathname = "";
 
@@ -150,7 +150,7 @@ namespace ET_2217H_AI_Log
                 for (int file_index = 0; file_index < n_fileNum; file_index++)
                 {
                     IntPtr file_handle = DATALOG.HS_LogFile_Open_byIndex(file_index, ref stringpathname);
-                    DATALOG.HS_GetLogFile_AIScanSampleInfo(file_handle, ref n_SampleCount, ref n_SamplingDateTime, ref n_LogPath);
+                    DATALOG.HS_GetLogFile_AIScanSampleInfo(file_handle, ref n_SampleCount, ref n_StartDate, ref n_StartTime);
 
                     Console.WriteLine("Open file : " + stringpathname);
 

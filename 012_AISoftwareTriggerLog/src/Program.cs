@@ -27,8 +27,8 @@ namespace AI_SoftwareTrigger_Log
 
             short nAIChannelCount = 8;
             short nAIScanGainCode = 0;
-            uint dwAITargetSamples = 0;
-            uint dwAIRetrievedSamples = 0;
+            uint dwAITotalSamples = 0;
+            uint dwAIScanStatus = 0;
             short nAITriggerMode = 0;
             uint nAIScanCount = 800;
             int dwAISampleRate = 1000;
@@ -116,18 +116,18 @@ namespace AI_SoftwareTrigger_Log
                     // a failed status call ends it, and otherwise it exits through the break below.
                     while (bRetVal && key2Continue == false)
                     {
-                        bRetVal = HSIO.HS_GetTotalSamplingStatus(hDevice, ref dwAITargetSamples, ref dwAIRetrievedSamples);
-                        // The finish check needs both conditions: the target count has reached the
-                        // configured scan count, and the retrieved count shifted right by 7 equals
+                        bRetVal = HSIO.HS_GetTotalSamplingStatus(hDevice, ref dwAITotalSamples, ref dwAIScanStatus);
+                        // The finish check needs both conditions: the total count has reached the
+                        // configured scan count, and the scan status shifted right by 7 equals
                         // exactly 1, which holds only for values 128 to 255. When the call fails,
                         // the error is printed and polling ends.
                         if (bRetVal == false)
                         {
                             Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8"));
                         }
-                        else if ((dwAITargetSamples >= nAIScanCount) && (dwAIRetrievedSamples >> 7) == 1)
+                        else if ((dwAITotalSamples >= nAIScanCount) && (dwAIScanStatus >> 7) == 1)
                         {
-                            Console.WriteLine("\r\nAP total read = " + dwAITargetSamples + "\r\n");
+                            Console.WriteLine("\r\nAP total read = " + dwAITotalSamples + "\r\n");
                             System.Threading.Thread.Sleep(10);
                             break;
                         }
@@ -150,12 +150,12 @@ namespace AI_SoftwareTrigger_Log
             short nScanGainCode = 0;
             short triggerMode = 0;
             short nDataTransMethod = 0;
-            short nScanExtTrigEdge = 0;
+            short nSyncMode = 0;
             int nSampleRate = 0;
-            uint nSampleSize = 0;
+            uint nFileSize = 0;
             uint nSamples = 0;
             int nFileType = 0;
-            int nFileTrigEdge = 0;
+            int nFileVersion = 0;
 
 
             ushort fGain = 0;
@@ -183,7 +183,7 @@ namespace AI_SoftwareTrigger_Log
                        ref triggerMode,
                        ref nSampleRate,
                        ref nDataTransMethod,
-                       ref nScanExtTrigEdge);
+                       ref nSyncMode);
                     Console.WriteLine("Ch= " + nChCount + ",Gain= " + nScanGainCode + ",TriggMode= " +
                         triggerMode + ",SampleRate= " + nSampleRate + ",DataTransMethod= " + nDataTransMethod);
 
@@ -207,25 +207,25 @@ namespace AI_SoftwareTrigger_Log
 
                     // These are cleared per file for the same reason, so values never carry over
                     // between files.
-                    nSampleSize = 0;
+                    nFileSize = 0;
                     nFileType = 0;
-                    nFileTrigEdge = 0;
+                    nFileVersion = 0;
                     nSamples = 0;
 
-                    string sDataTime = "";
+                    string sStartDate = "";
                     string sStartTime = "";
                     string sFileName = "";
 
-                    DATALOG.HS_GetLogFileInfo(hLogFile, ref sFileName, ref nSampleSize, ref nFileType,
-                             ref nFileTrigEdge);
+                    DATALOG.HS_GetLogFileInfo(hLogFile, ref sFileName, ref nFileSize, ref nFileType,
+                             ref nFileVersion);
 
                     Console.WriteLine("FileName = " + sFileName);
-                    Console.WriteLine("Filesize = " + nSampleSize + ",Filetype = " + nFileType);
+                    Console.WriteLine("Filesize = " + nFileSize + ",Filetype = " + nFileType);
 
                     DATALOG.HS_GetLogFile_AIScanSampleInfo(hLogFile,
-                        ref nSamples, ref sDataTime, ref sStartTime);
+                        ref nSamples, ref sStartDate, ref sStartTime);
 
-                    Console.WriteLine("Samplecount= " + nSamples + ",DataTime= " + sDataTime + ",StartTime= " +
+                    Console.WriteLine("Samplecount= " + nSamples + ",DataTime= " + sStartDate + ",StartTime= " +
                         sStartTime);
 
                     // The buffers are sized from the scan count configured for the live unit, not

@@ -21,8 +21,8 @@ namespace Analog_Input_Scan
             bool boolOk = false;
             IntPtr hDevice;
 
-            ushort Threshold = 0;
-            short Sensitivity = 0;
+            ushort gainValue = 0;
+            short offsetValue = 0;
             ushort[] IsoGain = new ushort[8];
             short[] IsoOffset = new short[8];
 
@@ -35,7 +35,7 @@ namespace Analog_Input_Scan
 
             short TriggerSource = 0;
             int SampleRate = 30000;
-            uint packageCountHex = 0;
+            uint targetCount = 0;
             short TriggerMode = 0;
             short TriggerLevel = 0;
             short Overwrite = 0;
@@ -61,21 +61,21 @@ namespace Analog_Input_Scan
                 Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice).ToString());
 
                 //set scan param
-                HSIO.HS_SetAIScanParam(hDevice, ChCount, nGain, TriggerSource, SampleRate, packageCountHex, TriggerMode, TriggerLevel);
+                HSIO.HS_SetAIScanParam(hDevice, ChCount, nGain, TriggerSource, SampleRate, targetCount, TriggerMode, TriggerLevel);
                 // Reading the parameters back shows the values the module actually holds, which
                 // are printed below, and replaces the local ones.
-                HSIO.HS_GetAIScanParam(hDevice, ref ChCount, ref nGain, ref TriggerSource, ref SampleRate, ref packageCountHex, ref TriggerMode, ref TriggerLevel);
+                HSIO.HS_GetAIScanParam(hDevice, ref ChCount, ref nGain, ref TriggerSource, ref SampleRate, ref targetCount, ref TriggerMode, ref TriggerLevel);
                 Console.WriteLine("Ch=" + ChCount + ",Gain=" + nGain + ",TrigMode=" + TriggerSource 
-                                        + ",sampleRate=" + SampleRate + ",targetCnt=" + packageCountHex);
+                                        + ",sampleRate=" + SampleRate + ",targetCnt=" + targetCount);
 
-                //Get Gain,Offset,Threshold,Sensitivity
+                //Get Gain,Offset
                 for (int i = 0; i < 8; i++) {
                     //Read the gain and offset of each channel
-                    HSDAQNet.Config.HS_ReadGainOffset(hDevice, i, nGain, ref Threshold, ref Sensitivity);
-                    IsoGain[i] = Threshold;
-                    IsoOffset[i] = Sensitivity;
+                    HSDAQNet.Config.HS_ReadGainOffset(hDevice, i, nGain, ref gainValue, ref offsetValue);
+                    IsoGain[i] = gainValue;
+                    IsoOffset[i] = offsetValue;
 
-                    Console.WriteLine("[ch" + i + "]Gain = " + Threshold + " , Offset = " + Sensitivity);
+                    Console.WriteLine("[ch" + i + "]Gain = " + gainValue + " , Offset = " + offsetValue);
                 }
 
                 // Active is always true here because the address check loop only exits after a

@@ -34,8 +34,8 @@ namespace PETAR400_AI_Log_N_Sample
             strLoadPath = Directory.GetCurrentDirectory();
             //===Edit part end===
 
-            string InValues = "";
-            string OutValues = "";
+            string StartDate = "";
+            string StartTime = "";
             uint SampleNum = 0;
 
             // file numbers
@@ -45,7 +45,7 @@ namespace PETAR400_AI_Log_N_Sample
             {
                 string filename = "";
                 IntPtr hFile = DATALOG.HS_LogFile_Open_byIndex(k, ref filename);                
-                DATALOG.HS_GetLogFile_AIScanSampleInfo(hFile, ref SampleNum, ref InValues, ref OutValues);
+                DATALOG.HS_GetLogFile_AIScanSampleInfo(hFile, ref SampleNum, ref StartDate, ref StartTime);
                 Console.WriteLine("Open file : " + filename);
 
                 // The buffer is sized from SampleNum, which the call above fills for this file, so

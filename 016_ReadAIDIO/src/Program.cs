@@ -27,7 +27,7 @@ namespace Read_AI_DIO
             int channel = 8;
 
             // Sized to hold one value per channel; must stay at least as large as channel.
-            float[] fDAC = new float[8];
+            float[] fAIValues = new float[8];
 
 
 
@@ -70,11 +70,11 @@ namespace Read_AI_DIO
                     Console.WriteLine("Read DI=" + gDI + " , " + "DO=" + gDO);
 
                     //Analog Input 
-                    HSDAQNet.IO.ReadAIALL(hsDevice, 0, fDAC, channel);
+                    HSDAQNet.IO.ReadAIALL(hsDevice, 0, fAIValues, channel);
                     for (int j = 0; j < channel; j++)
                     {
                         Console.WriteLine("[CH" + j + "]"
-                         + fDAC[j]);
+                         + fAIValues[j]);
                     }
 
                     i++;

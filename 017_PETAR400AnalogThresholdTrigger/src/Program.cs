@@ -21,7 +21,7 @@ namespace PETAR400_Analog_Threshold_Trigger
             IntPtr dev = IntPtr.Zero;
 
             ushort AIStatus = 0;
-            uint AIBufStatus = 0;
+            uint AIBufCount = 0;
 
             Console.WriteLine("!!This program demonstrates how to use Analog Input Trigger!!");
             Console.WriteLine("PET-AR400 has 4 AI channel"); 
@@ -59,15 +59,15 @@ namespace PETAR400_Analog_Threshold_Trigger
             short cout = 0;
             short trig = 0;
             int rate = 16000;
-            int num = 2;
+            int triggerMode = 2;
             uint target = 4000;
 
 
             uint pre = 0;
             uint post = 4000;
 
-            // Edge, high and low levels hold one entry per channel, here 2 and 1.5 for all four.
-            byte[] edge = { 1, 1, 1, 1 };
+            // Enable, high and low levels hold one entry per channel, here 2 and 1.5 for all four.
+            byte[] enable = { 1, 1, 1, 1 };
             float[] high = { 2, 2, 2, 2 };
             float[] low = { 1.5f, 1.5f, 1.5f, 1.5f };
             // Sized from target before the readback; it is filled with target values.
@@ -82,7 +82,7 @@ namespace PETAR400_Analog_Threshold_Trigger
             // the row layout.
             HSIO.HS_GetAIScanParam(dev, ref ch, ref gain, ref mode, ref rate, ref target, ref cout, ref trig);
 
-            ok = HSIO.HS_SetAIAnalogTriggerParam(dev, num, edge, high, low, ch, pre, post, 0);
+            ok = HSIO.HS_SetAIAnalogTriggerParam(dev, triggerMode, enable, high, low, ch, pre, post, 0);
             Console.WriteLine("Channel    : " + ch);
             Console.WriteLine("Gain       : " + gain);
             Console.WriteLine("Mode       : " + mode);
@@ -93,7 +93,7 @@ namespace PETAR400_Analog_Threshold_Trigger
             HSIO.HS_StartAIScan(dev);
             while (!quitloop)
             {
-                ok = HSIO.HS_GetAIBufferStatus(dev, ref AIStatus,  ref AIBufStatus);
+                ok = HSIO.HS_GetAIBufferStatus(dev, ref AIStatus,  ref AIBufCount);
                 if (ok == true)
                 {
                     // Status bits 2 and 8 are treated as errors: the scan is stopped and the last
@@ -104,11 +104,11 @@ namespace PETAR400_Analog_Threshold_Trigger
                         HSIO.HS_StopAIScan(dev);
                         break;
                     }
-                    Console.Write(AIBufStatus + "\r");
+                    Console.Write(AIBufCount + "\r");
                 }
                 // This polls without a pause until the buffered count reaches target, then reads
                 // exactly target values and stops the scan.
-                if (AIBufStatus >= target)
+                if (AIBufCount >= target)
                 {
                     HSIO.HS_GetAIBuffer(dev, buf, target);
                     HSIO.HS_StopAIScan(dev);
@@ -129,7 +129,7 @@ namespace PETAR400_Analog_Threshold_Trigger
                 }
             }
             Sys.HS_Device_Release(dev);
-            Console.WriteLine("\nTotal reads : " + AIBufStatus);
+            Console.WriteLine("\nTotal reads : " + AIBufCount);
 
             Console.WriteLine("\nPress any key to close...");
             Console.ReadKey();

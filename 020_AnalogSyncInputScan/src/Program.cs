@@ -40,8 +40,8 @@ namespace Analog_Sync_Input_Scan
             UInt16 syncInActualArryAcount = 0;//The number of groups that can be scanned based on the specified number of scan groups
 
             UInt32[] headerBuf = null;//Header buffer 
-            UInt32[] DIO_BufArry = null;//Digital input buffer
-            UInt32[] AnalogCountBufArry = null;
+            UInt32[] AI_BufArry = null;//Analog input buffer
+            UInt32[] DICNT_BufArry = null;
             UInt32[] counterBufArry = null;//Counter input Buffer
             //************************initialize variable****************************		
             Int32 indexI = 0, h;
@@ -112,23 +112,23 @@ namespace Analog_Sync_Input_Scan
 
             // Entry 0 scans the analog inputs (type 1) across ch_no channels and entry 1 scans one
             // counter channel (type 5); both arrays must keep the same order and length 2.
-            UInt16[] type_DI = new UInt16[2] { 1, 5 };
+            UInt16[] type_array = new UInt16[2] { 1, 5 };
             // ch_no is read back from the device above, so this channel count matches what the AI
             // scan actually uses.
             UInt16[] ch_array = new UInt16[2] { (UInt16)ch_no, 1 };
 
-            if (HSDAQNet.HSIO.HS_SetSyncInScanParam(_this, HeaderType, ch_array, type_DI, (UInt16)2, options, 0) == false)
+            if (HSDAQNet.HSIO.HS_SetSyncInScanParam(_this, HeaderType, ch_array, type_array, (UInt16)2, options, 0) == false)
             {
                 Console.WriteLine("HS_SetSyncInScanParam Error code 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
             }
 
             // The same arrays are filled in by the device, and syncInActualArryAcount limits how
             // many entries the loop below prints.
-            HSDAQNet.HSIO.HS_GetSyncInScanParam(_this, ref HeaderType, ch_array, type_DI, (UInt16)2, ref syncInActualArryAcount, ref options, ref counter_status);
+            HSDAQNet.HSIO.HS_GetSyncInScanParam(_this, ref HeaderType, ch_array, type_array, (UInt16)2, ref syncInActualArryAcount, ref options, ref counter_status);
             Console.WriteLine("Synchronous parameters header type:" + HeaderType + " AcutalArryAcount:" + syncInActualArryAcount + " options:" + options);
             for (h = 0; h < syncInActualArryAcount; h++)
             {
-                Console.WriteLine(h + " Input channel number:" + ch_array[h] + " type:" + type_DI[h]);
+                Console.WriteLine(h + " Input channel number:" + ch_array[h] + " type:" + type_array[h]);
             }
 
             // Short pause after the sync-in setup, before the scan starts.
@@ -166,8 +166,8 @@ namespace Analog_Sync_Input_Scan
                         bufsize = 0;
                         // Buffers left null are not requested from the device.
                         headerBuf = null;//Image information buffer, no need to initialize if not used
-                        DIO_BufArry = null;//Digital input buffer, no need to initialize if not used
-                        AnalogCountBufArry = null;
+                        AI_BufArry = null;//Analog input buffer, no need to initialize if not used
+                        DICNT_BufArry = null;
                         counterBufArry = null;
 
                         switch (HeaderType)//Dynamically create different types of arrays based on the type of SyncIn image information
@@ -180,31 +180,31 @@ namespace Analog_Sync_Input_Scan
                         }//End of Headertype
                         // Each input type gets its own array sized for this read, and types
                         // without a buffer stay null so the read call skips them.
-                        for (h = 0; h < type_DI.Length; h++)
+                        for (h = 0; h < type_array.Length; h++)
                         {
-                            switch (type_DI[h])//Dynamically create different type of data buffer based on input type
+                            switch (type_array[h])//Dynamically create different type of data buffer based on input type
                             {
-                                case 0:  //Dynamically create digital input buffer
+                                case 0:  //Dynamically create analog input buffer
                                 case 1:
                                     // Buffer length is groups times channels for that input type;
                                     // with 8 analog channels and 500 groups the buffer holds 4000
                                     // values.
                                     bufsize = readAI_bufferCnt * ch_array[h];
-                                    DIO_BufArry = new UInt32[bufsize];
+                                    AI_BufArry = new UInt32[bufsize];
                                     break;
                                 case 4:
                                     bufsize = readAI_bufferCnt * ch_array[h];
-                                    AnalogCountBufArry = new UInt32[bufsize];
+                                    DICNT_BufArry = new UInt32[bufsize];
                                     break;
                                 case 5:
                                     bufsize = readAI_bufferCnt * ch_array[h];
                                     counterBufArry = new UInt32[bufsize];
                                     break;
-                            }//End of type_DI
+                            }//End of type_array
                         }//End of h						
                         // The arrays are rebuilt for every read so they always match
                         // readAI_bufferCnt, which is also passed as the group count here.
-                        AonceRead = HSDAQNet.HSIO.HS_GetSyncInBuffer1D(_this, headerBuf, DIO_BufArry, null, null, AnalogCountBufArry, counterBufArry, null, null, readAI_bufferCnt);
+                        AonceRead = HSDAQNet.HSIO.HS_GetSyncInBuffer1D(_this, headerBuf, AI_BufArry, null, null, DICNT_BufArry, counterBufArry, null, null, readAI_bufferCnt);
                         if (AonceRead > 0)
                         {
                             #region 读取数据分析
@@ -250,9 +250,9 @@ namespace Analog_Sync_Input_Scan
                                 }//End of HeaderType
 
                                 int arryChannel;
-                                for (h = 0; h < type_DI.Length; h++)
+                                for (h = 0; h < type_array.Length; h++)
                                 {
-                                    switch (type_DI[h]) //Print DIO and HIGH values
+                                    switch (type_array[h]) //Print DIO and HIGH values
                                     {
                                         case 0: //DIO
                                             continue;
@@ -285,7 +285,7 @@ namespace Analog_Sync_Input_Scan
                                             }
                                             break;
                                     }
-                                }//End of type_DI
+                                }//End of type_array
 
                             }//End of for loop of asyncDataBuffSize
                             #endregion

@@ -134,7 +134,7 @@ namespace ET7H24_AI_Log_N_Sample
             Console.WriteLine("\nThe file is stored in " + str_dataPath);
 
             int LogCount = 0;
-            string DevName = "", StartTime = "";
+            string StartTime = "", StartDate = "";
             UInt32 SampleCnt = 0;
             string FilePath = "";
 
@@ -144,7 +144,7 @@ namespace ET7H24_AI_Log_N_Sample
             for (int f = 0; f < LogCount; f++)
             {
                 IntPtr logHandle = DATALOG.HS_LogFile_Open_byIndex(f, ref FilePath);
-                DATALOG.HS_GetLogFile_AIScanSampleInfo(logHandle, ref SampleCnt, ref StartTime, ref DevName);
+                DATALOG.HS_GetLogFile_AIScanSampleInfo(logHandle, ref SampleCnt, ref StartDate, ref StartTime);
                 Console.WriteLine("Open file : " + FilePath);
                 // The buffer is sized from the sample count stored in the file, so the whole file
                 // is read at once.

@@ -27,7 +27,7 @@ namespace AI_Scan_N_Sample_PostTrigger
             int tick = 0;
             string comStr = "COM13,9600,N,8,1";
             short gain = 0;
-            uint status = 0;
+            uint bufferCount = 0;
             ushort buffStatus = 0;
             uint AP = 0;
             short trigMode = 2;
@@ -99,7 +99,7 @@ namespace AI_Scan_N_Sample_PostTrigger
                 while (!isExitLoop)
                 {
                     // step 3 : use HS_GetAIBufferStatus monitor acquisition process
-                    if (!HSIO.HS_GetAIBufferStatus(handle, ref buffStatus, ref status))
+                    if (!HSIO.HS_GetAIBufferStatus(handle, ref buffStatus, ref bufferCount))
                     {
                         Console.WriteLine("Error code3 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
                         break;
@@ -109,16 +109,16 @@ namespace AI_Scan_N_Sample_PostTrigger
                         // Buffer status error monitor
                         if (buffStatus > 2 && ((buffStatus >> 7) & 0x01) != 1)
                         {
-                            Console.WriteLine("BufferStatus Error<" + buffStatus + ">," + status);
+                            Console.WriteLine("BufferStatus Error<" + buffStatus + ">," + bufferCount);
                             break;
                         }
 
                         // Wait for user-defined buffer is filled full
-                        if ((status >= targetCnt) && (buffStatus > 2))
+                        if ((bufferCount >= targetCnt) && (buffStatus > 2))
                         {
-                            // Reads status samples into rawData. The return value is the count
+                            // Reads bufferCount samples into rawData. The return value is the count
                             // printed as "AP total read" at the end.
-                            AP = HSIO.HS_GetAIBuffer(handle, rawData, status);
+                            AP = HSIO.HS_GetAIBuffer(handle, rawData, bufferCount);
                             isExitLoop = true;
                         }
                     }

@@ -138,8 +138,8 @@ namespace PETAR400_AI_Log_Continue
 
             /************** Loading Log File **************/
             int fileNum = 0;
-            string fileIP = "";
-            string timeStamp = "";
+            string startTime = "";
+            string startDate = "";
             uint scanCnt = 0;
             string FileNam2 = "";
             // Lists the log files of the given format in the folder; the indexes used when opening
@@ -150,7 +150,7 @@ namespace PETAR400_AI_Log_Continue
             for (int i = 0; i < fileNum; i++)
             {
                 IntPtr logFile = DATALOG.HS_LogFile_Open_byIndex(i, ref FileNam2);
-                DATALOG.HS_GetLogFile_AIScanSampleInfo(logFile, ref scanCnt, ref timeStamp, ref fileIP);
+                DATALOG.HS_GetLogFile_AIScanSampleInfo(logFile, ref scanCnt, ref startDate, ref startTime);
                 Console.WriteLine("Open file : " + FileNam2);
 
                 // The buffer is sized from the scan count the file reports, so an empty log gives
