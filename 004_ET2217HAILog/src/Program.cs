@@ -156,26 +156,26 @@ namespace ET_2217H_AI_Log
 
                     // The buffer is sized from the file's own sample count, so the read below
                     // fills it exactly.
-                    float[] read_dAyData = new float[n_SampleCount];
+                    float[] read_data = new float[n_SampleCount];
 
 
                     Console.WriteLine(n_SampleCount);
 
-                    DATALOG.HS_GetLogFile_AIData(file_handle, 0, n_SampleCount, read_dAyData);
+                    DATALOG.HS_GetLogFile_AIData(file_handle, 0, n_SampleCount, read_data);
 
                     // Prints at most five rows of total_ch values, 40 in all. It stops early if
                     // the file holds fewer.
-                    for (int i = 0; i < 5 * total_ch && i < read_dAyData.Length; i++)
+                    for (int i = 0; i < 5 * total_ch && i < read_data.Length; i++)
                     {
                         // Every eighth value (i = 7, 15, ...) ends a row, so each row holds one
                         // reading per channel.
                         if ((i % total_ch) == (total_ch - 1))
                         {
-                            Console.Write(read_dAyData[i].ToString("F4") + "\r\n");
+                            Console.Write(read_data[i].ToString("F4") + "\r\n");
                         }
                         else
                         {
-                            Console.Write(read_dAyData[i].ToString("F4") + ",");
+                            Console.Write(read_data[i].ToString("F4") + ",");
                         }
                     }
 
@@ -183,11 +183,11 @@ namespace ET_2217H_AI_Log
                 }
 
                 Console.WriteLine("Press 'Q' to quit program");
-                ConsoleKeyInfo A;
+                ConsoleKeyInfo keyInfo;
                 do
                 {
-                    A = Console.ReadKey(true);
-                } while (A.Key != ConsoleKey.Q);
+                    keyInfo = Console.ReadKey(true);
+                } while (keyInfo.Key != ConsoleKey.Q);
 
 
             }

@@ -20,7 +20,7 @@ namespace AI_Scan_N_Sample_RMS
             bool bFlag = false;
             bool bip = false;
             bool bAP_Done = false;
-            IntPtr ls;
+            IntPtr hDevice;
             UInt16 Gain = 0;
             Int16 Offset = 0;
             UInt16[] Gain_Buf = new UInt16[8];
@@ -57,21 +57,21 @@ namespace AI_Scan_N_Sample_RMS
                 }
             }
 
-            ls = Sys.HS_Device_Create(ip);//create device
+            hDevice = Sys.HS_Device_Create(ip);//create device
             // A zero handle means the device could not be created; everything else is skipped and
             // the program ends.
-            if (ls != IntPtr.Zero)
+            if (hDevice != IntPtr.Zero)
             {
                 Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion());
-                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(ls));
+                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice));
                 // Eight channels at 3000 samples per second, with a target of 100 samples per
                 // channel.
-                bFlag = HSIO.HS_SetAIScanParam(ls, ch, gainCode, SIGNAL_Type, sampleRate, targetCnt, PreFilter, PostFilter);
+                bFlag = HSIO.HS_SetAIScanParam(hDevice, ch, gainCode, SIGNAL_Type, sampleRate, targetCnt, PreFilter, PostFilter);
                 // Config item 5 takes the test signal settings: index 0 is the frequency (100) and
                 // index 1 is the RMS voltage (1000).
-                Config.HS_SetConfig(ls, 5, 0, SINE_Frequency);
+                Config.HS_SetConfig(hDevice, 5, 0, SINE_Frequency);
 
-                Config.HS_SetConfig(ls, 5, 1, SINE_VoltageRMS);
+                Config.HS_SetConfig(hDevice, 5, 1, SINE_VoltageRMS);
                 if (bFlag == false)
                 {
                     Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
@@ -81,14 +81,14 @@ namespace AI_Scan_N_Sample_RMS
                     // Read the scan settings back; ch, gainCode, SIGNAL_Type, sampleRate and
                     // targetCnt now hold the device's values, so the stop test in the loop below
                     // uses the read-back targetCnt.
-                    HSIO.HS_GetAIScanParam(ls, ref ch, ref gainCode, ref SIGNAL_Type, ref sampleRate, ref targetCnt, ref PreFilter, ref PostFilter);
+                    HSIO.HS_GetAIScanParam(hDevice, ref ch, ref gainCode, ref SIGNAL_Type, ref sampleRate, ref targetCnt, ref PreFilter, ref PostFilter);
                     Console.WriteLine("Ch= " + ch + " ,Gain= " + gainCode + " ,TrigMode= " + SIGNAL_Type + " ,sampleRate= " + sampleRate + " ,targetCnt= " + targetCnt);
                 }
                 for (int i = 0; i < 8; i++)
                 {
                     // Gain and offset are read per channel for the gainCode in effect after the
                     // read-back above.
-                    Config.HS_ReadGainOffset(ls, i, gainCode, ref Gain, ref Offset);
+                    Config.HS_ReadGainOffset(hDevice, i, gainCode, ref Gain, ref Offset);
                     Gain_Buf[i] = Gain;
                     Offset_Buf[i] = Offset;
                     Console.WriteLine("[ch" + i + "]Gain = " + Gain + " , Offset = " + Offset);
@@ -97,7 +97,7 @@ namespace AI_Scan_N_Sample_RMS
                 {
                     // IDMode * 1000 gives 1000 for IDMode 1; the same value is applied to each of
                     // the 8 channels.
-                    Config.HS_SetConfig(ls, 6, i, Convert.ToInt32(IDMode * 1000));
+                    Config.HS_SetConfig(hDevice, 6, i, Convert.ToInt32(IDMode * 1000));
                 }
 
                 Console.WriteLine("-----------------------------------------------------------------");
@@ -106,13 +106,13 @@ namespace AI_Scan_N_Sample_RMS
                 if (bFlag == false)
                 {
                     Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
-                    Sys.HS_Device_Release(ls);
+                    Sys.HS_Device_Release(hDevice);
                 }
                 else
                 {
                     // Logging writes into the current working directory, which is also the path
                     // opened at the end.
-                    bFlag = DATALOG.HS_StartLogger(ls, filepath, 2, 1);    // start logging
+                    bFlag = DATALOG.HS_StartLogger(hDevice, filepath, 2, 1);    // start logging
                     // A logger that did not start ends the wait after one pass.
                     if (bFlag == false)
                     {
@@ -122,7 +122,7 @@ namespace AI_Scan_N_Sample_RMS
 
                     do
                     {
-                        bFlag = HSIO.HS_GetTotalSamplingStatus(ls, ref totalCount, ref bufStatus);
+                        bFlag = HSIO.HS_GetTotalSamplingStatus(hDevice, ref totalCount, ref bufStatus);
                         if (bFlag == false)
                         {
                             Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8"));
@@ -144,10 +144,10 @@ namespace AI_Scan_N_Sample_RMS
                     // Pause after the device reports done, before stopping the logger.
                     Thread.Sleep(1000);
 
-                    DATALOG.HS_StopLogger(ls);       //Stop logging
+                    DATALOG.HS_StopLogger(hDevice);       //Stop logging
                     Thread.Sleep(10);
                     // Released here after logging; the failed-setup branch above releases it too.
-                    Sys.HS_Device_Release(ls);       //disconnect device and release resource
+                    Sys.HS_Device_Release(hDevice);       //disconnect device and release resource
                 }
                 // This runs even when setup or logging failed, so the file at filepath may not
                 // have been written by this run.

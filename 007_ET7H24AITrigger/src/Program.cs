@@ -16,7 +16,7 @@ namespace ET7H24_AI_Trigger
         static void Main(string[] args)
         {
             bool done = false;
-            bool isDetected = false;
+            bool ok = false;
             string ip = "";
             IntPtr handle = System.IntPtr.Zero;
 
@@ -28,8 +28,8 @@ namespace ET7H24_AI_Trigger
             while (!done) {
                 Console.WriteLine("Please Enter IP!!");
                 ip = Console.ReadLine();
-                isDetected = IsIP(ip);
-                if (isDetected)
+                ok = IsIP(ip);
+                if (ok)
                 {
                     done = true;
                     Thread.Sleep(100);
@@ -85,7 +85,7 @@ namespace ET7H24_AI_Trigger
 
             // The trigger uses the channel count read back above. Each array has one entry per
             // channel, so their length must match channel.
-            isDetected = HSDAQNet.HSIO.HS_SetAIAnalogTriggerParam(handle, TriggerMode, EnableArray, UpperArray, LowerArray, (Int32)channel, ProTime, HoldTime, 0); 
+            ok = HSDAQNet.HSIO.HS_SetAIAnalogTriggerParam(handle, TriggerMode, EnableArray, UpperArray, LowerArray, (Int32)channel, ProTime, HoldTime, 0); 
 
             Console.WriteLine("Channel    : "+channel);
             Console.WriteLine("Gain       : "+gain);
@@ -101,9 +101,9 @@ namespace ET7H24_AI_Trigger
             while (!done)
             {
                 // This loop has no delay or timeout; if the trigger never fires it keeps polling.
-                isDetected = HSDAQNet.HSIO.HS_GetAIBufferStatus(handle, ref iStatus, ref iTotalReads);
+                ok = HSDAQNet.HSIO.HS_GetAIBufferStatus(handle, ref iStatus, ref iTotalReads);
 
-                if (isDetected)
+                if (ok)
                 {
                     // The isStop bit means the scan stopped on its own, so the last error is
                     // printed in 8-digit hex and the loop ends without reading the buffer.

@@ -11,29 +11,29 @@ namespace PETAR400_AI_Continue_Mode
         }
         static void Main(string[] args)
         {
+            bool done = false;
             bool isIP = false;
-            bool isEchO = false;
             string IPstr = "";
             IntPtr h = IntPtr.Zero;
             uint countsum = 0;
             Console.WriteLine("!!This program demonstrates how to use the continuous acquisition AI Buffer mode!!");
             Console.WriteLine("PET-AR400 has 4 AI channel");
-            while (isIP != true)
+            while (done != true)
             {
                 Console.WriteLine("Please Enter IP!!");
                 IPstr = Console.ReadLine();
-                isEchO = IsIP(IPstr);
-                if (isEchO == false)
+                isIP = IsIP(IPstr);
+                if (isIP == false)
                 {
                     Console.WriteLine("Please enter the correct IP");
                 }
                 else
                 {
-                    isIP = true;
+                    done = true;
                     System.Threading.Thread.Sleep(100);
                 }
             }
-            isIP = false;
+            done = false;
             h = Sys.HS_Device_Create(IPstr);
             // A zero handle means the connection failed; nothing past this point may use h.
             if (h == (IntPtr)0)
@@ -69,9 +69,9 @@ namespace PETAR400_AI_Continue_Mode
             Console.WriteLine("---------------------------------------------------------");
             Console.WriteLine("Start AI scan!");
             HSIO.HS_StartAIScan(h);
-            // isIP is reused here as the stop flag. It was reset to false after the address loop
+            // done is reused here as the stop flag. It was reset to false after the address loop
             // so this loop can run.
-            while (isIP != true)//press q escape
+            while (done != true)//press q escape
             {
                 ushort status = 0;
                 uint datacnt = 0;
@@ -98,7 +98,7 @@ namespace PETAR400_AI_Continue_Mode
                     if (Console.ReadKey(true).Key == ConsoleKey.Q)
                     {
                         HSIO.HS_StopAIScan(h);
-                        isIP = true;
+                        done = true;
                     }
                 }
             }

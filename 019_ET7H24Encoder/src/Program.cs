@@ -23,7 +23,7 @@ namespace ET7H24_Encoder
             bool flag = false;
             bool result = false;
             string IP = "";
-            IntPtr hEt7H90 = IntPtr.Zero;
+            IntPtr hEt7H24 = IntPtr.Zero;
             int Channel = 0;        // ET-7H24 has 1 ENCODER channel
             //----- Parameter of Encoder -----//
             int Mode = 0;
@@ -58,9 +58,9 @@ namespace ET7H24_Encoder
 
 
             // Establish connection to the ET-7H24
-            hEt7H90 = Sys.HS_Device_Create(IP);
+            hEt7H24 = Sys.HS_Device_Create(IP);
             // A zero handle means the connection failed; the device is not released on this path.
-            if (hEt7H90 == IntPtr.Zero)
+            if (hEt7H24 == IntPtr.Zero)
             {
                 Console.WriteLine("Connect Fail");
                 Console.WriteLine("\nPress any key to close...");
@@ -68,7 +68,7 @@ namespace ET7H24_Encoder
                 return;
             }
             // Starts the count from zero before any mode is set.
-            IO.HS_ClearEncoder(hEt7H90, Channel);
+            IO.HS_ClearEncoder(hEt7H24, Channel);
 
 
 
@@ -82,8 +82,8 @@ namespace ET7H24_Encoder
                 Console.WriteLine("Q) Quit");
 
                 // Quit , Enter 9 , 1~3
-                ConsoleKeyInfo result2 = Console.ReadKey();
-                    switch(result2.Key)
+                ConsoleKeyInfo inputKey = Console.ReadKey();
+                    switch(inputKey.Key)
                 {
                     case ConsoleKey.D1:
                     case ConsoleKey.NumPad1:
@@ -129,12 +129,12 @@ namespace ET7H24_Encoder
                         // The encoder is configured only here, with whatever Mode, Lpf and Xor
                         // were last entered, so choices made with keys 1 to 3 have no effect until
                         // 9 is pressed.
-                        IO.HS_SetEncoderMode(hEt7H90, Channel, Mode, Lpf, Xor);
+                        IO.HS_SetEncoderMode(hEt7H24, Channel, Mode, Lpf, Xor);
                         break;
 
                     // Releases the handle before leaving so the device is not left open.
                     case ConsoleKey.Q:
-                        Sys.HS_Device_Release(hEt7H90);
+                        Sys.HS_Device_Release(hEt7H24);
                         return;
                 }
             }
@@ -144,7 +144,7 @@ namespace ET7H24_Encoder
             Console.WriteLine("\nPress 'Q' to stop...");
             while (true)
             {
-                IO.HS_ReadEncoder(hEt7H90, Channel, ref value);
+                IO.HS_ReadEncoder(hEt7H24, Channel, ref value);
                 Console.Write("\rENC value : " + value);
                 // One reading every 500 ms, so Q can take up to half a second to be noticed.
                 Thread.Sleep(500);
@@ -160,8 +160,8 @@ namespace ET7H24_Encoder
                 }
             }
             // Clears the count again before releasing the device.
-            IO.HS_ClearEncoder(hEt7H90, Channel);
-            Sys.HS_Device_Release(hEt7H90);
+            IO.HS_ClearEncoder(hEt7H24, Channel);
+            Sys.HS_Device_Release(hEt7H24);
 
 
             Console.WriteLine("\nPress any key to close...");

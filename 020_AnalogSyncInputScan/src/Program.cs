@@ -16,7 +16,7 @@ namespace Analog_Sync_Input_Scan
             bool isTrue = false;
             bool stopped = false;
 
-            IntPtr _this = IntPtr.Zero;
+            IntPtr hDevice = IntPtr.Zero;
 
             //******************analog input setting parameters******************			
             short ch_no = 8; //Aanlog channel number   
@@ -72,29 +72,29 @@ namespace Analog_Sync_Input_Scan
                 }
             }//End of while	          
             #endregion
-            _this = HSDAQNet.Sys.HS_Device_Create(ipAdress);
+            hDevice = HSDAQNet.Sys.HS_Device_Create(ipAdress);
 
             #region 设备信息
             Console.WriteLine("HSDAQ SDK Ver= " + HSDAQNet.Sys.GetSDKVersion().ToString());
-            Console.WriteLine("ET7H16 Firmware Ver= " + HSDAQNet.Sys.GetFirmwareVersion(_this).ToString());
+            Console.WriteLine("ET7H16 Firmware Ver= " + HSDAQNet.Sys.GetFirmwareVersion(hDevice).ToString());
             #endregion
 
             #region 模拟量输入
             // A failed setup is only reported and the program carries on, so later calls may
             // report errors of their own.
-            if (HSDAQNet.HSIO.HS_SetAIScanParam(_this, ch_no, gain, trigmode, sampleRate, targetCnt, syncDataMode, caliMode) == false)
+            if (HSDAQNet.HSIO.HS_SetAIScanParam(hDevice, ch_no, gain, trigmode, sampleRate, targetCnt, syncDataMode, caliMode) == false)
             {
                 Console.WriteLine("HS_SetAIScanParam Error code1 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
             }
 
             // Reading the parameters back shows the values the device accepted, which can differ
             // from the ones requested.
-            HSDAQNet.HSIO.HS_GetAIScanParam(_this, ref ch_no, ref gain, ref trigmode, ref sampleRate, ref targetCnt, ref syncDataMode, ref caliMode);
+            HSDAQNet.HSIO.HS_GetAIScanParam(hDevice, ref ch_no, ref gain, ref trigmode, ref sampleRate, ref targetCnt, ref syncDataMode, ref caliMode);
             Console.WriteLine("Ch=" + ch_no + ",Gain=" + gain + ",TrigMode=" + trigmode + ",sampleRate=" + sampleRate + ",targetCnt=" + targetCnt);
 
             counter_mode = 0;//mode 0: External signal 1: High level 2:Low level 3:Rising/Falling Edge 4:Rising 5:AB phase 6:Clock+Direction 7:Ring pulse 8:CW/CCW
 
-            if (HSDAQNet.IO.HS_SetCounterConfig(_this, 0, counter_mode, 0, 0) == false)
+            if (HSDAQNet.IO.HS_SetCounterConfig(hDevice, 0, counter_mode, 0, 0) == false)
             {
                 Console.WriteLine("HS_SetCounterConfig Error code1 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
             }
@@ -102,7 +102,7 @@ namespace Analog_Sync_Input_Scan
             System.Threading.Thread.Sleep(10);
             Console.WriteLine("HS_SetCounterConfig");
             counter_status = 0;
-            HSDAQNet.IO.HS_GetCounterConfig(_this, 0, ref counter_mode, ref counter_init_val, ref counter_status);
+            HSDAQNet.IO.HS_GetCounterConfig(hDevice, 0, ref counter_mode, ref counter_init_val, ref counter_status);
             Console.WriteLine("Counter parameters: Channel:0, mode" + counter_mode + " Init value " + counter_init_val);
             // The 32-bit header is chosen here, replacing the initial value of 2, because the read
             // loop only allocates and checks a header buffer for type 1.
@@ -117,14 +117,14 @@ namespace Analog_Sync_Input_Scan
             // scan actually uses.
             UInt16[] ch_array = new UInt16[2] { (UInt16)ch_no, 1 };
 
-            if (HSDAQNet.HSIO.HS_SetSyncInScanParam(_this, HeaderType, ch_array, type_array, (UInt16)2, options, 0) == false)
+            if (HSDAQNet.HSIO.HS_SetSyncInScanParam(hDevice, HeaderType, ch_array, type_array, (UInt16)2, options, 0) == false)
             {
                 Console.WriteLine("HS_SetSyncInScanParam Error code 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
             }
 
             // The same arrays are filled in by the device, and syncInActualArryAcount limits how
             // many entries the loop below prints.
-            HSDAQNet.HSIO.HS_GetSyncInScanParam(_this, ref HeaderType, ch_array, type_array, (UInt16)2, ref syncInActualArryAcount, ref options, ref counter_status);
+            HSDAQNet.HSIO.HS_GetSyncInScanParam(hDevice, ref HeaderType, ch_array, type_array, (UInt16)2, ref syncInActualArryAcount, ref options, ref counter_status);
             Console.WriteLine("Synchronous parameters header type:" + HeaderType + " AcutalArryAcount:" + syncInActualArryAcount + " options:" + options);
             for (h = 0; h < syncInActualArryAcount; h++)
             {
@@ -134,7 +134,7 @@ namespace Analog_Sync_Input_Scan
             // Short pause after the sync-in setup, before the scan starts.
             System.Threading.Thread.Sleep(10);
 
-            if (HSDAQNet.HSIO.HS_StartAIScan(_this) == false)
+            if (HSDAQNet.HSIO.HS_StartAIScan(hDevice) == false)
             {
                 Console.WriteLine("Error code2 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
             }
@@ -144,7 +144,7 @@ namespace Analog_Sync_Input_Scan
             {
                 #region 读取数据
                 AonceRead = 0;
-                if (HSDAQNet.HSIO.HS_GetSyncInBufferStatus(_this, ref uAP_Status, ref readAI_bufferCnt) == false)
+                if (HSDAQNet.HSIO.HS_GetSyncInBufferStatus(hDevice, ref uAP_Status, ref readAI_bufferCnt) == false)
                 {
                     Console.WriteLine("Error code3 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
                 }
@@ -204,7 +204,7 @@ namespace Analog_Sync_Input_Scan
                         }//End of h						
                         // The arrays are rebuilt for every read so they always match
                         // readAI_bufferCnt, which is also passed as the group count here.
-                        AonceRead = HSDAQNet.HSIO.HS_GetSyncInBuffer1D(_this, headerBuf, AI_BufArry, null, null, DICNT_BufArry, counterBufArry, null, null, readAI_bufferCnt);
+                        AonceRead = HSDAQNet.HSIO.HS_GetSyncInBuffer1D(hDevice, headerBuf, AI_BufArry, null, null, DICNT_BufArry, counterBufArry, null, null, readAI_bufferCnt);
                         if (AonceRead > 0)
                         {
                             #region 读取数据分析
@@ -329,10 +329,10 @@ namespace Analog_Sync_Input_Scan
             }
 
             //Stop scan
-            HSDAQNet.HSIO.HS_StopAIScan(_this);
+            HSDAQNet.HSIO.HS_StopAIScan(hDevice);
 
             //Release AP
-            HSDAQNet.Sys.HS_Device_Release(_this);
+            HSDAQNet.Sys.HS_Device_Release(hDevice);
             Console.WriteLine("\r\nAP total read = " + readTotalCnt + "\r\n");
 
             Console.WriteLine("Press 'Q' to quit program");

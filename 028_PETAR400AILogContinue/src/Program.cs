@@ -72,7 +72,7 @@ namespace PETAR400_AI_Log_Continue
             uint targetCount = (uint)0;
 
             string filepath = Directory.GetCurrentDirectory(); //Store file to current folder
-            int mode2 = 2;      //ContinueMode=2
+            int logMode = 2;      //ContinueMode=2
             int format = 1;     //Binary=0, TextFile=1.
 
             HSIO.HS_SetAIScanParam(hDevice, channel, gain, mode, sampleRate, targetCount, trigger_mode, trigger_condition);
@@ -91,7 +91,7 @@ namespace PETAR400_AI_Log_Continue
             Console.WriteLine("Press 'Q' to stop!");
             // Logging only begins here, after the parameters are set; the files go to the current
             // folder in continue mode as text.
-            DATALOG.HS_StartLogger(hDevice, filepath, mode2, format);       //The HS_StartLogger function sets the save method as continuous mode.
+            DATALOG.HS_StartLogger(hDevice, filepath, logMode, format);       //The HS_StartLogger function sets the save method as continuous mode.
                                                                             //bsfName is by default, and will be saved by log file format.(0020_2019_09_01_18_13_29.log)
 
             uint status;
@@ -141,7 +141,7 @@ namespace PETAR400_AI_Log_Continue
             string startTime = "";
             string startDate = "";
             uint scanCnt = 0;
-            string FileNam2 = "";
+            string fileName = "";
             // Lists the log files of the given format in the folder; the indexes used when opening
             // them below run from 0 to fileNum - 1.
             fileNum = DATALOG.HS_GetAllLogFiles(filepath, format); //Get all file in the folder;
@@ -149,9 +149,9 @@ namespace PETAR400_AI_Log_Continue
 
             for (int i = 0; i < fileNum; i++)
             {
-                IntPtr logFile = DATALOG.HS_LogFile_Open_byIndex(i, ref FileNam2);
+                IntPtr logFile = DATALOG.HS_LogFile_Open_byIndex(i, ref fileName);
                 DATALOG.HS_GetLogFile_AIScanSampleInfo(logFile, ref scanCnt, ref startDate, ref startTime);
-                Console.WriteLine("Open file : " + FileNam2);
+                Console.WriteLine("Open file : " + fileName);
 
                 // The buffer is sized from the scan count the file reports, so an empty log gives
                 // a zero-length array and the print loop is skipped.
