@@ -65,15 +65,15 @@ namespace AI_Scan_N_Sample_DelayTrigger
             
             
             Console.WriteLine("ET-7H16 AI Scan Delay-trigger demo");
-            Console.WriteLine("HSDAQ SDK Version = " + Sys.GetSDKVersion().ToString());
+            Console.WriteLine("HSDAQ SDK Version = " + Sys.GetSDKVersion());
             Console.WriteLine("ET7H16 Firmware Versoin = " +
-                                Sys.GetFirmwareVersion(deviceHandle).ToString());
+                                Sys.GetFirmwareVersion(deviceHandle));
             // Read Gain and Read Offset Value
             for (chNum = 0; chNum < 8; chNum++)
 			{
                 // The gain code is still 0 here because the range is chosen later, so these values
                 // belong to range 0 for every channel.
-                Config.HS_ReadGainOffset(deviceHandle, chNum, (short)AIGain,
+                Config.HS_ReadGainOffset(deviceHandle, chNum, AIGain,
                                   ref gainValue, ref offsetValue);
                 Console.WriteLine("ch : " + chNum  + " Gain Value : "+ gainValue 
                     +" Offset Valus : " + offsetValue);

@@ -36,7 +36,7 @@ namespace ET_2217H_AI_Log
 
             string path = Directory.GetCurrentDirectory();
 
-            Console.WriteLine("This example program is only applicable to the " + ("ET-2217H") + " !!");
+            Console.WriteLine("This example program is only applicable to the ET-2217H !!");
             // Repeats until the input matches, so no device call is ever made with a malformed
             // address.
             while (!IP_finish)
@@ -63,18 +63,18 @@ namespace ET_2217H_AI_Log
             {
                 for (int channel = 0; channel < total_ch; channel++)
                 {
-                    Config.HS_SetConfig(handle, (Int16)Conf_GetSet.AI_Enable, (Int16)channel, (int)enable);
+                    Config.HS_SetConfig(handle, (Int16)Conf_GetSet.AI_Enable, channel, enable);
                     Thread.Sleep(100);
                     // The read-back value overwrites enable, so the next channel is set to
                     // whatever this channel reported.
-                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.AI_Enable, (Int16)channel, ref enable);
+                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.AI_Enable, channel, ref enable);
                     Thread.Sleep(100);
 
-                    Config.HS_SetConfig(handle, (Int16)Conf_GetSet.Input_Mode, (Int16)channel, (int)inputmode);
+                    Config.HS_SetConfig(handle, (Int16)Conf_GetSet.Input_Mode, channel, inputmode);
                     Thread.Sleep(100);
                     // Likewise, inputmode becomes the value read back and is used for the next
                     // channel.
-                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.Input_Mode, (Int16)channel, ref inputmode);
+                    Config.HS_GetConfig(handle, (Int16)Conf_GetSet.Input_Mode, channel, ref inputmode);
                     Thread.Sleep(100);
 
                     Console.WriteLine("[ch" + channel + "] Enable = " + enable + " , Type = " + inputmode);
@@ -84,7 +84,7 @@ namespace ET_2217H_AI_Log
 
                 Console.WriteLine(DateTime.Now);
 
-                is_started = DATALOG.HS_StartLogger(handle, path, (Byte)data_Form.Volt, (Byte)OverWrite);
+                is_started = DATALOG.HS_StartLogger(handle, path, (Byte)data_Form.Volt, OverWrite);
 
                 // A failed start is only reported; the polling loop below still runs.
                 if (!is_started)
@@ -108,7 +108,7 @@ namespace ET_2217H_AI_Log
                             (state & (Int32)Cmd_Status.AI_BufferUnderrun) == (Int32)Cmd_Status.AI_BufferUnderrun ||
                             (state & (Int32)Cmd_Status.AI_RingHalfBufferFlag) == (Int32)Cmd_Status.AI_RingHalfBufferFlag)
                     {
-                        Console.WriteLine(("BufferStatus Error<") + state + (">,") + data_count);
+                        Console.WriteLine("BufferStatus Error<" + state + ">," + data_count);
                         break;
                     }
 

@@ -97,7 +97,7 @@ namespace AI_Scan_N_Sample_RMS
                 {
                     // IDMode * 1000 gives 1000 for IDMode 1; the same value is applied to each of
                     // the 8 channels.
-                    Config.HS_SetConfig(hDevice, 6, i, Convert.ToInt32(IDMode * 1000));
+                    Config.HS_SetConfig(hDevice, (int)ConfigCode.RMS_EXT_DEVICE_GAIN, i, IDMode * 1000);
                 }
 
                 Console.WriteLine("-----------------------------------------------------------------");

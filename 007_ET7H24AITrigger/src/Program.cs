@@ -44,7 +44,7 @@ namespace ET7H24_AI_Trigger
 
  
             // HS_Device_Create gives IntPtr.Zero when it cannot connect.
-            if (handle is System.IntPtr && handle == System.IntPtr.Zero)
+            if (handle == System.IntPtr.Zero)
             {
                 Console.WriteLine("Connect Fail");
                 Console.WriteLine("\nPress any key to close...");
@@ -85,7 +85,7 @@ namespace ET7H24_AI_Trigger
 
             // The trigger uses the channel count read back above. Each array has one entry per
             // channel, so their length must match channel.
-            ok = HSDAQNet.HSIO.HS_SetAIAnalogTriggerParam(handle, TriggerMode, EnableArray, UpperArray, LowerArray, (Int32)channel, ProTime, HoldTime, 0); 
+            ok = HSDAQNet.HSIO.HS_SetAIAnalogTriggerParam(handle, TriggerMode, EnableArray, UpperArray, LowerArray, channel, ProTime, HoldTime, 0); 
 
             Console.WriteLine("Channel    : "+channel);
             Console.WriteLine("Gain       : "+gain);

@@ -60,8 +60,8 @@ namespace Analog_Input_Scan_N_Sample
             HSDevicePtr = Sys.HS_Device_Create(StrIP);
             if (HSDevicePtr != System.IntPtr.Zero)
 		    {
-                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion().ToString());
-                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(HSDevicePtr).ToString());
+                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion());
+                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(HSDevicePtr));
                 RuningFunResult = HSIO.HS_SetAIScanParam(HSDevicePtr,ChSelect,Gain,TriggerMode,SampleRate,TScanCount,Trig_Edge,TriSource);
                 if (RuningFunResult) {
                     // The parameters are read back so the printed settings show what the device
@@ -71,13 +71,13 @@ namespace Analog_Input_Scan_N_Sample
                 }
                 else
                 {
-                    Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8")); ;
+                    Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
                 }
                 //Read AD Gain Offset
                 for (int i=0;i < 8;i++) {
                     // The gain index passed here is the value read back from the device, so the
                     // coefficients match the range actually in use.
-                    Config.HS_ReadGainOffset(HSDevicePtr, i, (int)Gain, ref ReadGain, ref ReadOffset);
+                    Config.HS_ReadGainOffset(HSDevicePtr, i, Gain, ref ReadGain, ref ReadOffset);
                     AIGainCoef[i]   = ReadGain;
                     AIOffsetCoef[i] = ReadOffset;
                     Console.WriteLine("["+ "ch"+ i + "]Gain = " + ReadGain + " , Offset = " + ReadOffset);
@@ -87,7 +87,7 @@ namespace Analog_Input_Scan_N_Sample
                 if (RuningFunResult) {
                     RuningFunResult = HSIO.HS_StartAIScan(HSDevicePtr);
                     if (RuningFunResult == false) {
-                        Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8")); ;
+                        Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8"));
                     }
                 // A failed start skips the polling, and a failed status read ends it.
                 while (RuningFunResult && DownLoop == false)
@@ -100,7 +100,7 @@ namespace Analog_Input_Scan_N_Sample
                         uint[] AIBufferUint = new uint[ScanCount * 8 * 2];   // 1 ch = 2 byte
                         if (RuningFunResult == false)
                         {
-                            Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8")); ;
+                            Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8"));
                         }
                         else {
                             // Status values 0 to 2 and any value with bit 7 set let the wait go
@@ -141,7 +141,7 @@ namespace Analog_Input_Scan_N_Sample
                 }
                 else
                 {
-                    Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8")); ;
+                    Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
                     Sys.HS_Device_Release(HSDevicePtr);
                 }
                 Console.WriteLine("Press 'Q' to quit program");

@@ -101,7 +101,7 @@ namespace Analog_Input_float_Ext_CLK
                 {
                     // The gain code sent to the device is also used to pick the calibration entry,
                     // so this loop must follow the scan setup.
-                    HSDAQNet.Config.HS_ReadGainOffset(devHandle, i, (int)gainCode, ref uiData, ref siData);
+                    HSDAQNet.Config.HS_ReadGainOffset(devHandle, i, gainCode, ref uiData, ref siData);
                     uiAdGainArray[i] = uiData;
                     siAdOffsetArray[i] = siData;
                 }

@@ -72,8 +72,7 @@ namespace HSDAQNet
             // path are trimmed from the decoded text.
             byte[] array = new byte[500];
 
-            IntPtr hobj;
-            hobj = HS_LogFile_Open_byIndex_Array(index, array);
+            IntPtr hobj = HS_LogFile_Open_byIndex_Array(index, array);
             // filePath is left unchanged when the open fails, so the caller's previous value
             // survives.
             if (hobj != IntPtr.Zero)
@@ -89,13 +88,11 @@ namespace HSDAQNet
             UInt32 df_size = 0;
             Int32 df_type = 0;
             Int32 df_version = 0;
-            Byte[] df_name;
-            Byte[] array = new byte[20];
-            df_name = array;
+            Byte[] df_name = new byte[20];
             bRet = HS_GetLogFileInfo(hobj, df_name, ref df_size, ref df_type, ref df_version);
             // Only the first 7 bytes of the 20-byte buffer are decoded, so longer names are
             // truncated. Embedded zeros are then stripped.
-            name = System.Text.Encoding.Default.GetString(df_name, 0, 7); ;
+            name = System.Text.Encoding.Default.GetString(df_name, 0, 7);
             name = name.Replace("\0", "");
             // The outputs are copied even when bRet is false, so on failure they hold the initial
             // zeros or whatever the driver wrote.

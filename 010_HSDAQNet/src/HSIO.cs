@@ -261,8 +261,7 @@ namespace HSDAQNet
             Encoding ascii = Encoding.ASCII;
             char[] asciiChars = new char[ascii.GetCharCount(CharStr, 0, CharStr.Length)];
             ascii.GetChars(CharStr, 0, CharStr.Length, asciiChars, 0);
-            string name = new string(asciiChars);
-            return name;
+            return new string(asciiChars);
         }
 
         public static String GetAppPath()   //不含有'\'

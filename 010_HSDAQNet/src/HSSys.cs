@@ -41,8 +41,7 @@ namespace HSDAQNet
             // string.
             Byte[] sdkver = new Byte[32];
             GetSDKVersion(sdkver);
-            string sdkver_str = MISC.WideString(sdkver);
-            return sdkver_str;
+            return MISC.WideString(sdkver);
         }
         public static string GetFirmwareVersion(IntPtr hobj)
         {
@@ -50,8 +49,7 @@ namespace HSDAQNet
             // same way.
             Byte[] cpu_ver = new Byte[128];
             GetFirmwareVersion(hobj, cpu_ver);
-            string cpu_ver_str = MISC.WideString(cpu_ver);
-            return cpu_ver_str;
+            return MISC.WideString(cpu_ver);
 
         }
         public static string GetHWFirmwareVersion(IntPtr hobj)

@@ -62,8 +62,8 @@ namespace Analog_Input_float_Scan
 
             if (ET7 != System.IntPtr.Zero) // == 0, if create device object exception, will return 0
             {
-                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion().ToString());
-                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(ET7).ToString());
+                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion());
+                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(ET7));
                 boutRet = HSIO.HS_SetAIScanParam(ET7, Ch, Gain1ADC, TrigMode, SampleRate, targetCnt, ConvClkSrc, TrigClkSrc);
                 if (boutRet == false)
                 {

@@ -59,8 +59,8 @@ namespace AI_SoftwareTrigger_Log
 
             if (hDevice != IntPtr.Zero)
             {
-                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion().ToString());
-                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice).ToString());
+                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion());
+                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice));
 
 
                 bRetVal = HSIO.HS_SetAIScanParam(hDevice, nAIChannelCount, nAIScanGainCode,
@@ -106,7 +106,7 @@ namespace AI_SoftwareTrigger_Log
                 }
                 else
                 {
-                    bRetVal = DATALOG.HS_StartLogger(hDevice, filePath + "", 2, 0);
+                    bRetVal = DATALOG.HS_StartLogger(hDevice, filePath, 2, 0);
 
                     if (bRetVal == false)
                     {

@@ -57,8 +57,8 @@ namespace Analog_Input_Scan
             hDevice = Sys.HS_Device_Create(cIP);
             if (hDevice != IntPtr.Zero) {
 
-                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion().ToString());
-                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice).ToString());
+                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion());
+                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice));
 
                 //set scan param
                 HSIO.HS_SetAIScanParam(hDevice, ChCount, nGain, TriggerSource, SampleRate, targetCount, TriggerMode, TriggerLevel);
@@ -81,17 +81,13 @@ namespace Analog_Input_Scan
                 // Active is always true here because the address check loop only exits after a
                 // valid address, so this error branch is never taken.
                 if (Active == false) {
-                    uint ErrorCode1;
-                    ErrorCode1 = ErrHandling.GetLastError();
-                    Console.WriteLine("Error code1 0x" + ErrorCode1.ToString("x8"));
+                    Console.WriteLine("Error code1 0x" + ErrHandling.GetLastError().ToString("x8"));
                 } else {
                     //scan start
                     Console.WriteLine(DateTime.Now);
                     Active = HSIO.HS_StartAIScan(hDevice);
                     if (Active == false) {
-                        uint ErrorCode2;
-                        ErrorCode2 = ErrHandling.GetLastError();
-                        Console.WriteLine("Error code2 0x" + ErrorCode2.ToString("x8"));
+                        Console.WriteLine("Error code2 0x" + ErrHandling.GetLastError().ToString("x8"));
                     }
                     Console.WriteLine("Press 'Q' to stop capturing data");
 
@@ -100,9 +96,7 @@ namespace Analog_Input_Scan
                         //get buffer status
                         Active = HSIO.HS_GetAIBufferStatus(hDevice, ref BufferStatus, ref dwReadCountHex);
                         if (Active == false) {
-                            uint ErrorCode3;
-                            ErrorCode3 = ErrHandling.GetLastError();
-                            Console.WriteLine("Error code3 0x" + ErrorCode3.ToString("x8"));
+                            Console.WriteLine("Error code3 0x" + ErrHandling.GetLastError().ToString("x8"));
                         } else {
                             // Status values 0 to 2, or any value with bit 7 set, count as
                             // readable; anything else above 2 without bit 7 ends the loop with no

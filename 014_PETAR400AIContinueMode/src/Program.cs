@@ -36,7 +36,7 @@ namespace PETAR400_AI_Continue_Mode
             done = false;
             h = Sys.HS_Device_Create(IPstr);
             // A zero handle means the connection failed; nothing past this point may use h.
-            if (h == (IntPtr)0)
+            if (h == IntPtr.Zero)
             {
                 Console.WriteLine("Connect Fail");
                 Console.WriteLine("\nPress any key to close...");

@@ -56,11 +56,11 @@ namespace PETAR400_AI_Log_N_Sample
                 DATALOG.HS_GetLogFile_AIData(hFile, 0, SampleNum, AIdata);//get AI data
                 // Only the first 40 values are printed, which is ten full rows of four channels;
                 // the Length check stops short when a file holds fewer samples.
-                for (int n = 0; n < ((40)) && n < AIdata.Length; n++)
+                for (int n = 0; n < 40 && n < AIdata.Length; n++)
                 {
                     // Values are interleaved by channel, so index n belongs to channel n % 4; the
                     // last channel ends the row. E.g. n = 7 gives channel 3 and a line break.
-                    if (((n % AIchannel) == (AIchannel-1)))
+                    if ((n % AIchannel) == (AIchannel-1))
                         Console.Write(AIdata[n].ToString("F4") + "\r\n");
                     else
                         Console.Write(AIdata[n].ToString("F4") + ",");

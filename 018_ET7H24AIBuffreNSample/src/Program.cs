@@ -123,7 +123,7 @@ internal class Program
                     // wStartChannel doubles as the row width here: after index i, a line break is
                     // written when i % 4 == 3, so 40 values print as 10 rows of 4 comma-separated
                     // readings.
-                    if (((i % wStartChannel) == (wStartChannel - 1)))
+                    if ((i % wStartChannel) == (wStartChannel - 1))
                     {
                         Console.Write(data[i].ToString("F4") + "\r\n");
                     }

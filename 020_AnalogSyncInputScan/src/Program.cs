@@ -75,8 +75,8 @@ namespace Analog_Sync_Input_Scan
             hDevice = HSDAQNet.Sys.HS_Device_Create(ipAdress);
 
             #region 设备信息
-            Console.WriteLine("HSDAQ SDK Ver= " + HSDAQNet.Sys.GetSDKVersion().ToString());
-            Console.WriteLine("ET7H16 Firmware Ver= " + HSDAQNet.Sys.GetFirmwareVersion(hDevice).ToString());
+            Console.WriteLine("HSDAQ SDK Ver= " + HSDAQNet.Sys.GetSDKVersion());
+            Console.WriteLine("ET7H16 Firmware Ver= " + HSDAQNet.Sys.GetFirmwareVersion(hDevice));
             #endregion
 
             #region 模拟量输入
@@ -117,14 +117,14 @@ namespace Analog_Sync_Input_Scan
             // scan actually uses.
             UInt16[] ch_array = new UInt16[2] { (UInt16)ch_no, 1 };
 
-            if (HSDAQNet.HSIO.HS_SetSyncInScanParam(hDevice, HeaderType, ch_array, type_array, (UInt16)2, options, 0) == false)
+            if (HSDAQNet.HSIO.HS_SetSyncInScanParam(hDevice, HeaderType, ch_array, type_array, 2, options, 0) == false)
             {
                 Console.WriteLine("HS_SetSyncInScanParam Error code 0x" + HSDAQNet.ErrHandling.GetLastError().ToString("x8"));
             }
 
             // The same arrays are filled in by the device, and syncInActualArryAcount limits how
             // many entries the loop below prints.
-            HSDAQNet.HSIO.HS_GetSyncInScanParam(hDevice, ref HeaderType, ch_array, type_array, (UInt16)2, ref syncInActualArryAcount, ref options, ref counter_status);
+            HSDAQNet.HSIO.HS_GetSyncInScanParam(hDevice, ref HeaderType, ch_array, type_array, 2, ref syncInActualArryAcount, ref options, ref counter_status);
             Console.WriteLine("Synchronous parameters header type:" + HeaderType + " AcutalArryAcount:" + syncInActualArryAcount + " options:" + options);
             for (h = 0; h < syncInActualArryAcount; h++)
             {

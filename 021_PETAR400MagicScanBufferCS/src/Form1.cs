@@ -251,12 +251,12 @@ namespace PET_AR400_MagicScan_Buffer_CS
             // parameters are then not sent.
             HSIO.HS_SetAIScanParam(hHS,
                 (short)(CHs_comb.SelectedIndex + 1),
-                (short)0,
+                0,
                 (short)Trig_Mode_comb.SelectedIndex,
                 int.Parse(Sample_Rate_txt.Text),
                 uint.Parse(Target_Count_txt.Text),
-                (short)0,
-                (short)0
+                0,
+                0
             );
 
             switch (Trig_Mode_comb.SelectedIndex)

@@ -43,8 +43,8 @@ namespace Digital_IO_WriteDOBit
             if (hDevice != IntPtr.Zero)
             {
                 Console.WriteLine("ET-7H16 Digital I/O WriteDObit Testing");
-                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion().ToString());
-                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice).ToString());
+                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion());
+                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(hDevice));
 
                 IO.ReadDIO(hDevice, ref DI, ref DO);
                 Console.WriteLine("Read DI=" + DI + " , DO=" + DO);

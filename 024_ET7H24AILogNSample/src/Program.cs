@@ -105,7 +105,7 @@ namespace ET7H24_AI_Log_N_Sample
                     // Status bit 0x20 is treated as a scan error. The logger is stopped and the
                     // loop exits without setting CheckIP, so the device is released immediately
                     // afterwards.
-                    if (((int)AIScanStatus & 0x20) == 0x20)
+                    if ((AIScanStatus & 0x20) == 0x20)
                     {
                         Console.WriteLine("Error code 0x" + ErrHandling.GetLastError().ToString("x8"));
                         // Stop Ai
@@ -122,7 +122,7 @@ namespace ET7H24_AI_Log_N_Sample
                 // The logger stops only when both conditions hold: the sample count has reached
                 // TotalCount and status bit 0x80 is set. If a poll fails, SampleCount and
                 // AIScanStatus still hold the values from the previous poll.
-                if (SampleCount >= TotalCount && ((int)AIScanStatus & 0x80) == 0x80)
+                if (SampleCount >= TotalCount && (AIScanStatus & 0x80) == 0x80)
                 {
                     // Stop Ai
                     DATALOG.HS_StopLogger(ModHandle);

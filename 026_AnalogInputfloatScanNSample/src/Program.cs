@@ -61,8 +61,8 @@ namespace Analog_Input_float_Scan_N_Sample
             // program ends without waiting for Q.
             if (LOC != IntPtr.Zero)//1.If feedback is not 0, then continue , the feedback must not be 0
             {
-                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion().ToString());
-                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(LOC).ToString());
+                Console.WriteLine("HSDAQ SDK Ver= " + Sys.GetSDKVersion());
+                Console.WriteLine("ET7H16 Firmware Ver= " + Sys.GetFirmwareVersion(LOC));
                 /* 2.Set the parameters of AI scan,which call the api "HS_SetAIScanParam",
                 the parameter of bool represent the function completion:true is Execution succeeded; */
 
@@ -84,7 +84,7 @@ namespace Analog_Input_float_Scan_N_Sample
                 {
                     // Calibration is read for the gain code that came back from the device, and
                     // runs even when setting the scan parameters failed.
-                    Config.HS_ReadGainOffset(LOC, targetCh, (int)gainCode, ref gainValue, ref offset);
+                    Config.HS_ReadGainOffset(LOC, targetCh, gainCode, ref gainValue, ref offset);
                     gain[targetCh] = gainValue;
                     offsetArr[targetCh] = offset;
                     Console.WriteLine("[ch" + targetCh + "]Gain = " + gainValue + " , Offset = " + offset);

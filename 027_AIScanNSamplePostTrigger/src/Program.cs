@@ -63,8 +63,8 @@ namespace AI_Scan_N_Sample_PostTrigger
             if (handle != IntPtr.Zero)
             {
                 Console.WriteLine("ET-7H16 Analog Input Scan Testing [N sample mode & Post-trigger] using I-7088");
-                Console.WriteLine("HSDAQ SDK Ver= " + HSDAQNet.Sys.GetSDKVersion().ToString());
-                Console.WriteLine("ET7H16 Firmware Ver= " + HSDAQNet.Sys.GetFirmwareVersion(handle).ToString());
+                Console.WriteLine("HSDAQ SDK Ver= " + HSDAQNet.Sys.GetSDKVersion());
+                Console.WriteLine("ET7H16 Firmware Ver= " + HSDAQNet.Sys.GetFirmwareVersion(handle));
                 // step 0 : COM port setting for I-7088 
                 hCom = PACNET.UART.Open(comStr);
 

@@ -64,12 +64,12 @@ namespace PETAR400_AI_Log_Continue
             Console.WriteLine("HSDAQNet Version : V." + Sys.GetHSDAQNetVersion());
 
             short channel = 4;
-            short gain = (short)0;
-            short mode = (short)0;
-            short trigger_mode = (short)0;
-            short trigger_condition = (short)0;
+            short gain = 0;
+            short mode = 0;
+            short trigger_mode = 0;
+            short trigger_condition = 0;
             int sampleRate = 32000;
-            uint targetCount = (uint)0;
+            uint targetCount = 0;
 
             string filepath = Directory.GetCurrentDirectory(); //Store file to current folder
             int logMode = 2;      //ContinueMode=2

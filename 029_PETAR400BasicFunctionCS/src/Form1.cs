@@ -84,11 +84,11 @@ namespace PET_AR400_Basic_Function_CS
             {
                 IO.ReadAI(hHS, i, 0, ref dataF);
                 // "00.000" pads to two integer digits and three decimals, e.g. 3.5 shows "03.500".
-                data_float_arr[i].Text = "" + dataF.ToString("00.000");
+                data_float_arr[i].Text = dataF.ToString("00.000");
 
                 IO.ReadAIHEX(hHS, i, 0, ref dataH);
                 // Uppercase hex without prefix, e.g. 255 shows "FF".
-                data_HEX_arr[i].Text = "" + dataH.ToString("X");
+                data_HEX_arr[i].Text = dataH.ToString("X");
 
             }
         }
