@@ -25,11 +25,11 @@ namespace Analog_Input_float_Ext_CLK
             Int16 siData = 0;
             UInt16[] uiAdGainArray = new UInt16[8];
             Int16[] siAdOffsetArray = new Int16[8];
-            Int16 chStart = 8;
+            Int16 chCount = 8;
             String Command = @"COM13,9600,N,8,1";
             short gainCode = 0;
             UInt32 scanIndex = 0;
-            UInt16 ui16busSts = 0;
+            UInt16 ui16bufSts = 0;
             ushort u16bufferSel = 0;
 
             //Ext CLK parameter
@@ -73,7 +73,7 @@ namespace Analog_Input_float_Ext_CLK
                 fs.Close();
 
                 b = HSDAQNet.HSIO.HS_SetAIScanParam(devHandle,
-                                                    chStart,
+                                                    chCount,
                                                     gainCode,
                                                     trigger_mode,
                                                     sampleRate,
@@ -88,11 +88,11 @@ namespace Analog_Input_float_Ext_CLK
                 }
                 else
                 {
-                    // Reads the parameters back into the same variables, so chStart, gainCode and
+                    // Reads the parameters back into the same variables, so chCount, gainCode and
                     // target_count hold the device's values from here on, and the exit test below
                     // compares against them.
-                    HSDAQNet.HSIO.HS_GetAIScanParam(devHandle, ref chStart, ref gainCode, ref trigger_mode, ref sampleRate, ref target_count, ref triggerNum, ref triggerValue);
-                    Console.WriteLine("Ch=" + chStart + ",Gain=" + gainCode + ",TrigMode=" + trigger_mode + ",sampleRate=" + sampleRate + ",targetCnt=" + target_count);
+                    HSDAQNet.HSIO.HS_GetAIScanParam(devHandle, ref chCount, ref gainCode, ref trigger_mode, ref sampleRate, ref target_count, ref triggerNum, ref triggerValue);
+                    Console.WriteLine("Ch=" + chCount + ",Gain=" + gainCode + ",TrigMode=" + trigger_mode + ",sampleRate=" + sampleRate + ",targetCnt=" + target_count);
 
                 }
 
@@ -128,7 +128,7 @@ namespace Analog_Input_float_Ext_CLK
 
                 while (exitscan == false)
                 {
-                    b = HSDAQNet.HSIO.HS_GetAIBufferStatus(devHandle, ref ui16busSts, ref scanIndex);
+                    b = HSDAQNet.HSIO.HS_GetAIBufferStatus(devHandle, ref ui16bufSts, ref scanIndex);
 
                     // Sized at twice scanIndex times 8 channels; a new array is built on every
                     // poll even when no read is due, so with scanIndex 20000 that is 320000 floats
@@ -146,9 +146,9 @@ namespace Analog_Input_float_Ext_CLK
                         // Status values 0 through 2 count as normal; any higher value stops the
                         // loop unless bit 7 (0x80) is set, so 0x81 passes while 0x03 ends the
                         // scan.
-                        if (ui16busSts > 0x0002 && ((ui16busSts & 0x80) >> 7) != 1)
+                        if (ui16bufSts > 0x0002 && ((ui16bufSts & 0x80) >> 7) != 1)
                         {
-                            Console.WriteLine("BufferStatus Error<" + ui16busSts + ">," + scanIndex);
+                            Console.WriteLine("BufferStatus Error<" + ui16bufSts + ">," + scanIndex);
                             break;
                         }
                         else

@@ -67,7 +67,7 @@ internal class Program
 
 
         //Config AI scan parameters
-        short wStartChannel = 4;    //start channel (0~15)
+        short wChannelCount = 4;    //channel count
         short wGain = 0;    //Gain code
         short wSyncMode = 0;    //internal sync mode
 
@@ -78,12 +78,12 @@ internal class Program
         short wTrigMode = 0;    //internal AI start trigger
 
         //Configure AI scan parameter
-        HS_SetAIScanParam(hDevice, wStartChannel, wGain, wSyncMode, dwSamplingRate, dwTargetCnt, wStopMode, wTrigMode);
+        HS_SetAIScanParam(hDevice, wChannelCount, wGain, wSyncMode, dwSamplingRate, dwTargetCnt, wStopMode, wTrigMode);
         // Reading the parameters back shows the values the module actually holds rather than the
         // ones requested.
-        HS_GetAIScanParam(hDevice, ref wStartChannel, ref wGain, ref wSyncMode, ref dwSamplingRate, ref dwTargetCnt, ref wStopMode, ref wTrigMode);
+        HS_GetAIScanParam(hDevice, ref wChannelCount, ref wGain, ref wSyncMode, ref dwSamplingRate, ref dwTargetCnt, ref wStopMode, ref wTrigMode);
 
-        Console.WriteLine("Channel    : " + wStartChannel);
+        Console.WriteLine("Channel    : " + wChannelCount);
         Console.WriteLine("Gain       : " + wGain);
         Console.WriteLine("Mode       : " + wSyncMode);
         Console.WriteLine("Samplerate : " + dwSamplingRate);
@@ -120,10 +120,10 @@ internal class Program
                 // if more were retrieved; data must hold at least 40 entries or indexing throws.
                 for (int i = 0; i < 40; i++)
                 {
-                    // wStartChannel doubles as the row width here: after index i, a line break is
+                    // wChannelCount is also the row width here: after index i, a line break is
                     // written when i % 4 == 3, so 40 values print as 10 rows of 4 comma-separated
                     // readings.
-                    if ((i % wStartChannel) == (wStartChannel - 1))
+                    if ((i % wChannelCount) == (wChannelCount - 1))
                     {
                         Console.Write(data[i].ToString("F4") + "\r\n");
                     }
