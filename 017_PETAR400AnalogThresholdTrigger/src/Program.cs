@@ -56,8 +56,8 @@ namespace PETAR400_Analog_Threshold_Trigger
             short ch = 4;
             short gain = 0;
             short mode = 6;
-            short cout = 0;
-            short trig = 0;
+            short trigsrc = 0;
+            short trigslp = 0;
             int rate = 16000;
             int triggerMode = 2;
             uint target = 4000;
@@ -75,12 +75,12 @@ namespace PETAR400_Analog_Threshold_Trigger
 
             var currentDir = Directory.GetCurrentDirectory();
 
-            HSIO.HS_SetAIScanParam(dev, ch, gain, mode, rate, target, cout, trig);
+            HSIO.HS_SetAIScanParam(dev, ch, gain, mode, rate, target, trigsrc, trigslp);
             Thread.Sleep(10);
             // Reads the scan settings back from the device, so ch, rate and target may hold device
             // values from here on, and those values drive the trigger setup, the fill check and
             // the row layout.
-            HSIO.HS_GetAIScanParam(dev, ref ch, ref gain, ref mode, ref rate, ref target, ref cout, ref trig);
+            HSIO.HS_GetAIScanParam(dev, ref ch, ref gain, ref mode, ref rate, ref target, ref trigsrc, ref trigslp);
 
             ok = HSIO.HS_SetAIAnalogTriggerParam(dev, triggerMode, enable, high, low, ch, pre, post, 0);
             Console.WriteLine("Channel    : " + ch);
