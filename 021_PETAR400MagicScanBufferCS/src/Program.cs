@@ -10,7 +10,10 @@ namespace PET_AR400_MagicScan_Buffer_CS
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Form1 form = new Form1();
+            // Under Mono, a form closed inside a DoEvents loop does not end Application.Run by itself.
+            form.FormClosed += (sender, e) => Application.Exit();
+            Application.Run(form);
         }
     }
 }
