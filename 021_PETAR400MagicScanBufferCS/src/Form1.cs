@@ -444,6 +444,11 @@ namespace PET_AR400_MagicScan_Buffer_CS
                 }
                 Data_View_dgv.Rows.Add(Read);
                 Application.DoEvents();
+                // An EXIT or window close handled there disposes the grid, so the fill ends.
+                if (IsDisposed)
+                {
+                    return;
+                }
             }
         }
 

@@ -112,5 +112,35 @@ namespace WindowTests
                 }
             });
         }
+
+        [Fact]
+        public void ExitWhileTheGridFillsEndsTheFill()
+        {
+            Ui.Run(() =>
+            {
+                Ui.Wire();
+                using (var form = new Form1())
+                {
+                    Ui.Connect(form, "Connect_btn");
+                    Ui.Get<TextBox>(form, "Target_Count_txt").Text = "4000";
+                    Ui.Click(form, "Set_btn");
+                    Ui.Get<TabControl>(form, "MagicScan_tc").SelectedIndex = 1;
+                    var grid = Ui.Get<DataGridView>(form, "Data_View_dgv");
+                    int rowsAtExit = 0;
+                    var watch = new Timer { Interval = 20 };
+                    watch.Tick += (s, e) =>
+                    {
+                        if (grid.Rows.Count < 10) return;
+                        watch.Stop();
+                        rowsAtExit = grid.Rows.Count;
+                        Ui.Click(form, "EXIT_btn");
+                    };
+                    watch.Start();
+                    Ui.Click(form, "Start_btn");        // EXIT is handled inside the row loop
+                    Assert.InRange(rowsAtExit, 10, 999);
+                    Assert.True(form.IsDisposed);
+                }
+            });
+        }
     }
 }
